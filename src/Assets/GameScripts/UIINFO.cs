@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIInfo  : MonoBehaviour {
+    public UIPOS AttachPos = UIPOS.MM;
+     public bool NeedActive = true;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum IronManType
+{
+    LaserMan=0,
+    MissileMan,
+    FirstMan,
+	SanDMan
+}

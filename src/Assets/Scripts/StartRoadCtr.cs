@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class StartRoadCtr : MonoBehaviour 
+{
+	void Start () 
+    {
+       
+	}
+	
+	void Update () 
+    {
+	
+	}
+}

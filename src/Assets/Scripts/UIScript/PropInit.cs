@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PropInit : MonoBehaviour
+{
+    private void OnEnable()
+    {
+        PropMgr.Instance.One();
+    }
+}

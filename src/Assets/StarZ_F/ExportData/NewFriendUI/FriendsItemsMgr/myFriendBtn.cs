@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class MyFriendBtn : MonoBehaviour
+{
+	void Start ()
+	{
+		
+	}
+    
+	void OnClick ()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ReviveTerm : MonoBehaviour 
+{
+    public UISprite SelectedSprite;
+    public UIButton ClickButton;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LoginRewardItem : MonoBehaviour
+{
+    public UISprite LoginRewardStateSprite;
+    public UISprite LoginRewardResultSprite;
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RoleInfoModify : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
