@@ -117,7 +117,7 @@ public class RewardMgr : MonoBehaviour {
             }
         }
 
-        if (MainMenu.Instance._CurrentModel == GameModel.Tower)
+        if (MainMenu.Instance._CurrentModel == GameMode.TZ)
         {
             GameManger._CurrentGameState = GameState.GameOver;
             GameOver.Instance.TZBacktoMain();

@@ -252,7 +252,7 @@ public class TouchScreen : MonoBehaviour {
         Instance = this;
     }
 
-    CharacterInf inf = null;
+    CharacterInf inf;
     PlayerChangedNtf cb;
 
     bool PreparedPlayerFished = false;

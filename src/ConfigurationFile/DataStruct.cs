@@ -14,6 +14,7 @@ public enum MeatType
 { 
    BakeMeat=0,
    BakePork,
+   Meat = BakeMeat,
 }
 public enum PropType
 {
@@ -65,22 +66,6 @@ public enum SceneType
     Iceland,//远古冰川
     Tutorial,//教学关，车载场景
     NONE,
-}
-public enum ObsType //生成障碍物的种类
-{
-    Bullet = 0,//子弹
-    Bomb,//炸弹
-    Barrel,//桶
-    RoadObs,//马路上生成的障碍物 巡逻车
-    SnowBall, //雪球
-    Cactus, //仙人掌
-    JuMa, //掘马
-    TuQiu, //土丘
-    YunShi, //陨石
-    BingLing, //冰棱
-    BingZhui,//冰锥
-    Default,
-
 }
 public enum SkillType
 {
@@ -135,7 +120,6 @@ public enum PlayerAI
     TurtleZhaohuan,
 }
 
-public delegate void PlayerChangedNtf();
 
 public  enum QuickToBuyType
 {
@@ -151,18 +135,6 @@ public  enum QuickToBuyType
     fastMeat,
 }
 
-public enum ReadItemType
-{
-    MyRank = 0,
-    PeakednessRank,
-    FriendRank,
-    FriendList,
-    RecommendFriendsList,
-    RequestFriendsList,
-    SystemMail,
-    MyMail,
-    Notice,
-}
 
 public enum RankType
 {
@@ -239,6 +211,14 @@ struct JsonQuest
     public List<object> RewardType;
     public List<object> RewardNum;
     public List<object> Level;
+}
+public struct AData//一条任务
+{
+    public bool active;
+    public int index;
+    public string keyword;
+    public AQuestType quest;
+    public void SetActive(bool value) { active = value; }
 }
 
 public enum LoginDayType
@@ -359,6 +339,38 @@ public struct MagNetSt//吸铁石
     public int Cost_Bs;//花费钻石 
 }
 
+public struct BigBo//巨人药剂
+{
+    public int Meter;
+    public int Utine_OneRun;
+    public int Cost_Jb;
+    public int Cost_Bs;
+}
+
+public struct DeathWillSt//死亡意志
+{
+    public int Meter;
+    public int Utine_OneRun;
+    public int Cost_Jb;
+    public int Cost_Bs;
+}
+
+public struct DemoWingSt//恶魔之翼
+{
+    public int Meter;
+    public int Utine_OneRun;
+    public int Cost_Jb;
+    public int Cost_Bs;
+}
+
+public struct GolftSt//亡灵意志
+{
+    public int Meter;
+    public int Utine_OneRun;
+    public int Cost_Jb;
+    public int Cost_Bs;
+}
+
 public struct UpgradeCost//升级需要的信息
 {
     public int Level; //等级
@@ -412,6 +424,45 @@ public struct MySelfData //自己玩家的基本信息
     public int AchieveMent;
     public bool HasData;
 }
+public struct FriendDataItem//好友信息
+{
+    public string UserId;
+    public string UserName;
+    public string Icon;
+    public int G_Rank;
+    public int IsVip;
+    public int Score;
+    public int SendHpstatus;
+    public string Province;
+}
+public struct FriendItemData//好友排行
+{
+    public int Rank;
+    public int HeadImageId;
+    public string NickName;
+    public string ID;
+    public int AchieveMent;
+    public int Hero1Level;
+    public int Hero2Level;
+    public int Hero3Level;
+    public int Hero4Level;
+    public int RAndSend;
+    public bool HasSendRequest;
+}
+public struct AdfItemData//添加好友
+{
+    public int HeadImageId;
+    public string NickName;
+    public string ID;
+    public int AchieveMent;
+}
+public struct DeletFriendData//删除好友
+{
+    public string Hero1Level;
+    public string Hero2Level;
+    public string Hero3Level;
+    public string Hero4Level;
+}
 public enum SIMType//运营商
 {
     YD = 0,
@@ -420,33 +471,7 @@ public enum SIMType//运营商
     Default,
 }
 
-public enum StepState
-{
-    StepEnter = 0,
-    StepRun,
-    StepExit,
 
-}
-
-public struct LevelResistanceData
-{
-	
-	public float Score;
-	public float Gold;
-	
-	public int AddPhysicalNum;
-	public int PhysicalCost;
-	public int PhysicalAdd;
-	public int Defence;
-	
-	
-	public int AddZombieNum;
-	public float AddFastForwardTime;
-	public float AddhugeStateTime;
-	public float AddMagenetTime;
-	public float DeathRunTime;
-	
-}
 public struct LevelData
 {
 	public int  	TiNeng;
@@ -605,6 +630,144 @@ public enum VirtualCoinChargeType
    
 }
 
+
+public enum GameMode
+{
+    CG = 0,
+    TZ,
+    WJ,
+    ZW,
+    ModeLess,
+    Multipler,
+    Tiaozhan = TZ,//challenge mode under the other versions' names
+    Normal = TZ,
+    GQ = TZ,
+    RUN = TZ,
+    BOSS = TZ,
+    TrainingGround = TZ,
+}
+public enum BossType
+{
+    None = 0,
+    Plane,
+    Robot,
+    IronMan,
+    Tank,
+}
+public enum ChildRoadType
+{
+    NONE = 0,
+    LEFT,
+    RIGHT,
+}
+public enum CellType
+{
+    Normal = 0,
+    TurnLeft,
+    TurnRight,
+    T,
+}
+public enum ForceChooseType
+{
+    T = 0,
+    L,
+    R,
+}
+public enum ChangleMode
+{
+    Gold = 0,
+    Gems,
+}
+public enum ChestButtonType
+{
+    Open = 0,
+    Refresh,
+}
+public enum FriendItemType
+{
+    MyFriend = 0,
+    ADF,
+    AddFriend,
+}
+public enum FriendSliderType
+{
+    MyFriendSliderType = 0,
+    AddFriendSliderType,
+    ADFSliderType,
+}
+public enum BillSDKType
+{
+    YDMM = 0,
+    LTW,
+    AYX,
+    YDJD,
+    SanWang,
+    NoSDK,
+}
+public enum BackMusicType
+{
+    GameLaunch = 0,
+    SceneSelected,
+    ChineseStyle,
+    WesternTown,
+    DeadlyDesert,
+    Iceland,
+    Default,
+}
+public enum EffectMusicType
+{
+    BombEffect = 0,
+    BombZombie,
+    CarExos,
+    Coins,
+    Crash,
+    Infect,
+    Jump,
+    PlayerDie,
+    Reduceheart,
+    Reward,
+    ShotLaser,
+    ShotMissile,
+    ShotWang,
+    Smile,
+    Smook,
+    StarOccur,
+    TimeDi,
+    TimeGo,
+    bigBang,
+    feibiao,
+    health,
+    land,
+}
+public enum Datatype
+{
+    Gold = 0,
+    Gems,
+    Heart,
+    Zombie,
+}
+public enum DieType
+{
+    Damage = 0,
+}
+public enum CellStatus
+{
+    INPOOL = 0,
+}
+public enum GameLevelType
+{
+    A = 0,
+    B,
+    C,
+}
+public enum BtnSide
+{
+    Left = 0,
+    Right,
+}
+public enum ChallengeType
+{
+}
 
 namespace AnimationOrTween
 {

@@ -184,8 +184,8 @@ public class ChuangGuanOver : MonoBehaviour
 		}
         else if (PlayerDataMgr.Instance.GetVIPActiveState())
         {
-            int temp = UnityEngine.Random.Range(0, 10) % 2;
-            if (temp == 0)
+            int temp2 = UnityEngine.Random.Range(0, 10) % 2;
+            if (temp2 == 0)
             {
                 Gift.Instance.OpenRandomGiftUI(true);
             }

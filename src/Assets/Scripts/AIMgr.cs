@@ -266,7 +266,7 @@ public class AIMgr : MonoBehaviour
 			{
 				SoundManager.Instance.PlayOneShot(EffectMusicType.Infect, 0);
 			}
-			if (MainMenu.Instance._CurrentModel == GameModel.Multipler)
+			if (MainMenu.Instance._CurrentModel == GameMode.Multipler)
 			{
 				return;
 			}

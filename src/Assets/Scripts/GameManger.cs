@@ -13,17 +13,9 @@ public enum GameState
     GamePause,
     GameRevive,
     GmaeDeathRun,
-    GameStop
+    GameStop,
+    PlayerDie
 }
-
-public enum RunningState
-{
-    Default,
-    SingleRunning,
-    CGRunning,
-    WJRunning,
-    NewbiRunning
-};
 
 public enum StepState
 {

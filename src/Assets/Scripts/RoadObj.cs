@@ -72,7 +72,7 @@ public class RoadObj : MonoBehaviour
             return GetRandomBossCellObj();
         }
         //Boss开始之后，游戏结束之前
-        if (CellSceneMgr.BossStart || MainMenu.Instance._CurrentModel == MainMenuModel.Single)
+        if (CellSceneMgr.BossStart || MainMenu.Instance._CurrentModel == GameMode.BOSS)
         {
             return GetRandomBossCellObj();
         }

@@ -55,7 +55,7 @@ public class qingWL : MonoBehaviour
 	IEnumerator ShowWlChange ()
 	{
 		
-		SkillHintCtr.Instance.ShowSkillHint(LocalSkillType.WLJT);
+		SkillHint.Instance.ShowHint(Characters.Qing);
 		
 		if (PlayerManager.Instance.transform.gameObject.activeSelf)
 		{

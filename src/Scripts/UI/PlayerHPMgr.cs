@@ -207,7 +207,7 @@ public class PlayerHPMgr : MonoBehaviour {
             }
             if (MainMenu.Instance._CurrentModel == GameMode.CG || MainMenu.Instance._CurrentModel == GameMode.WJ)
             {
-                float value = (CellSceneMgr.Instance.SceneIdCnt * 0.1f + 1) * 0.02f * PlayerCtr.Instance.ForwardSpeed / 70.0f;
+                float value = ((float)CellSceneMgr.Instance.SceneIdCnt * 0.1f + 1) * 0.02f * PlayerCtr.Instance.ForwardSpeed / 70.0f;
                 value = Mathf.Clamp(value, 0, 0.04f * PlayerCtr.Instance.ForwardSpeed / 70.0f);
                 value = Mathf.Max(0.02f * PlayerCtr.Instance.ForwardSpeed / 70.0f, value);
                 factor = value;

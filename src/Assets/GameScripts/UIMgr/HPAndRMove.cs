@@ -24,7 +24,7 @@ public class HPAndRMove : MonoBehaviour
 	
 	public List<SkillItem> SkillItemList = new List<SkillItem>();
       
-	public List<JieliSkillItem> JieliSkillItemList = new List<JieliSkillItem>();
+	public List<SkillItem> JieliSkillItemList = new List<SkillItem>();
 
 	public List<UISprite>  BosstoolMasklist = new List<UISprite>();
 	

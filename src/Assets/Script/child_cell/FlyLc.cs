@@ -44,7 +44,7 @@ public class FlyLc : MonoBehaviour {
 	}
 	IEnumerator ShowSTChange ()
 	{
-		SkillHintCtr.Instance.ShowSkillHint(LocalSkillType.LZCF);
+		SkillHint.Instance.ShowHint(Characters.Jackson);
 		if (PlayerManager.Instance.transform.gameObject.activeSelf) {
 			STctr = PlayerManager.Instance.CurrentPlayerinfo.transform.GetComponent<STlucheCtr>();
 			if (STctr) {

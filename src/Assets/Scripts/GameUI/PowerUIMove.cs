@@ -23,7 +23,7 @@ public class PowerUIMove : MonoBehaviour
 	private float strength = 6f;
 
 	[SerializeField]
-	private JieliSkillItem[] JieliSkillArray = new JieliSkillItem[3];
+	private SkillItem[] JieliSkillArray = new SkillItem[3];
 
 	private void Awake()
 	{

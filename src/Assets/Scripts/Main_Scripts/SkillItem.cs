@@ -37,7 +37,7 @@ public class SkillItem : MonoBehaviour {
 
 	void OnEnable() {
 		int propLock = 0;
-		if (PlayerManager.Instance.CurrentPlayer == PlayerType.ST)
+		if (PlayerManager.Instance.CurrentPlayer == Characters.Jackson)
         {
 			propLock = SPPrefs.GetInt("ST_" + skillType.ToString (), 0);
 		}
@@ -46,7 +46,7 @@ public class SkillItem : MonoBehaviour {
 
 		int maxValue = PlayerDataMgr.Instance.GetPropLevelUseTimes (skillType);
 
-		if (MainMenu.Instance._CurrentModel == GameModel.CAS) {
+		if (MainMenu.Instance._CurrentModel == GameMode.TZ) {
 			if ( productNum >= maxValue)
             {
 				skillNo.text = "X" + maxValue;
@@ -163,7 +163,7 @@ public class SkillItem : MonoBehaviour {
             string str = skillNo.text;
             if (int.Parse(str.Trim(new char[] { 'X' })) > 0)
             {//排除扣费 但是等于0的情况。
-                if (PlayerManager.Instance.CurrentPlayer == PlayerType.ST) {
+                if (PlayerManager.Instance.CurrentPlayer == Characters.Jackson) {
 				int lockSTCount = SPPrefs.GetInt ("ST_" + skillType.ToString (), 0);
 					if (lockSTCount >0) {
 						SPPrefs.SetInt ("ST_" + skillType.ToString (), 0);
@@ -192,7 +192,7 @@ public class SkillItem : MonoBehaviour {
             if (int.Parse(str2.Trim(new char[] { 'X' })) > 0)
             {//排除扣费 但是等于0的情况。
 
-                if (PlayerManager.Instance.CurrentPlayer == PlayerType.ST) {
+                if (PlayerManager.Instance.CurrentPlayer == Characters.Jackson) {
 				int lockSTCount = SPPrefs.GetInt ("ST_" + skillType.ToString (), 0);
 					if (lockSTCount >0) {
 						SPPrefs.SetInt ("ST_" + skillType.ToString (), 0);
@@ -229,7 +229,7 @@ public class SkillItem : MonoBehaviour {
             string str3 = skillNo.text;
             if (int.Parse(str3.Trim(new char[] { 'X' })) > 0)
             {//排除扣费 但是等于0的情况。
-                if (PlayerManager.Instance.CurrentPlayer == PlayerType.ST) {
+                if (PlayerManager.Instance.CurrentPlayer == Characters.Jackson) {
 				int lockSTCount = SPPrefs.GetInt ("ST_" + skillType.ToString (), 0);
 					if (lockSTCount >0) {
 						SPPrefs.SetInt ("ST_" + skillType.ToString (), 0);
@@ -263,7 +263,7 @@ public class SkillItem : MonoBehaviour {
             string str4 = skillNo.text;
             if (int.Parse(str4.Trim(new char[] { 'X' })) > 0)
             {//排除扣费 但是等于0的情况。
-                if (PlayerManager.Instance.CurrentPlayer == PlayerType.ST) {
+                if (PlayerManager.Instance.CurrentPlayer == Characters.Jackson) {
 				int lockSTCount = SPPrefs.GetInt ("ST_" + skillType.ToString (), 0);
 					if (lockSTCount >0) {
 						SPPrefs.SetInt ("ST_" + skillType.ToString (), 0);
@@ -293,7 +293,7 @@ public class SkillItem : MonoBehaviour {
             if (int.Parse(str5.Trim(new char[] { 'X' })) > 0)
             {//排除扣费 但是等于0的情况。
 
-                if (PlayerManager.Instance.CurrentPlayer == PlayerType.ST) {
+                if (PlayerManager.Instance.CurrentPlayer == Characters.Jackson) {
 				int lockSTCount = SPPrefs.GetInt ("ST_" + skillType.ToString (), 0);
 					if (lockSTCount >0) {
 						SPPrefs.SetInt ("ST_" + skillType.ToString (), 0);
@@ -324,7 +324,7 @@ public class SkillItem : MonoBehaviour {
 		string str99 = skillNo.text;
 		str99 = str99.Trim (new char[]{ 'X' });
 
-		if (MainMenu.Instance._CurrentModel == GameModel.CAS) {
+		if (MainMenu.Instance._CurrentModel == GameMode.TZ) {
 			tempNum = int.Parse (str99);
 			skillNo.text = "X" + (tempNum - 1).ToString ();
 			if ( (tempNum - 1) <= 0) {
@@ -349,7 +349,7 @@ public class SkillItem : MonoBehaviour {
 
 	void skillItemHandle_Changle() {
 		string skillCount = string.Empty;
-		if (MainMenu.Instance._CurrentModel == GameModel.CAS) {
+		if (MainMenu.Instance._CurrentModel == GameMode.TZ) {
 			skillCount = skillNo.text;
 			skillCount = skillCount.Trim (new char[]{ 'X' });
 		}
@@ -449,7 +449,7 @@ public class SkillItem : MonoBehaviour {
 
     IEnumerator loadCD(float limitTime)
     { 
-		if (MainMenu.Instance._CurrentModel == GameModel.CAS) {
+		if (MainMenu.Instance._CurrentModel == GameMode.TZ) {
 			limitTime=30f;
 		}else {
 			limitTime=8f;

@@ -14,6 +14,8 @@ public enum Characters
     Qing,
     DefaultPlayer4,
     Normal,
+    Turtle,
+    WastelandSurvivor = Jackson,
 }
 
 public delegate void PlayerChangedNtf();
@@ -36,7 +38,7 @@ public struct CharacterInf
     public GameObject EnergeEff;
     public GameObject Rainbow;
     public GameObject PetParent;
-    public GameObject DgWingParent;
+    public Transform DgWingParent;
 }
 
 public class PlayerManager : MonoBehaviour

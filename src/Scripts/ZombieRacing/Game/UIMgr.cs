@@ -42,7 +42,7 @@ public class UIMgr : MonoBehaviour
 
         GameObject go = GoldPool.Dequeue();
         go.transform.position = PlayerManager.Instance.CurrentPlayerinfo.transform.position + Vector3.up * 7;
-        DisableSelf tmp2 = go.GetComponent<DisableSelf>();
+        selfdisable tmp2 = go.GetComponent<selfdisable>();
         tmp2.enabled = true;
         ParticleSystem tmpp = go.GetComponent<ParticleSystem>();
 

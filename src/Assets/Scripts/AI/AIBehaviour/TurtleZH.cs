@@ -46,7 +46,7 @@ public class TurtleZH : MonoBehaviour {
 	
 	IEnumerator ShowSTChange()
 	{
-        SkillHintCtr.Instance.ShowSkillHint(LocalSkillType.RZFX);
+        SkillHint.Instance.ShowHint(Characters.Turtle);
         if(PlayerManager.Instance.gameObject.transform.gameObject.activeSelf){
 			
 			TTctr = PlayerManager.Instance.CurrentPlayerinfo.transform.GetComponent<TurtleCtr>();

@@ -45,7 +45,7 @@ public class Zhaohuan : MonoBehaviour {
 	
 	IEnumerator ShowMMChange()
 	{
-        SkillHintCtr.Instance.ShowSkillHint(LocalSkillType.KZZY);
+        SkillHint.Instance.ShowHint(Characters.Peri);
 		if(PlayerManager.Instance.gameObject.transform.gameObject.activeSelf){
 			
 			Mctr = PlayerManager.Instance.CurrentPlayerinfo.transform.GetComponent<ZhaohuanCtr>();

@@ -27,6 +27,7 @@ public class TutorialMgr : MonoBehaviour
         userPet,
         StartAdventure,
         End,
+        RPZhengDian,
     }
 
     public TutorialState _CurrentState;

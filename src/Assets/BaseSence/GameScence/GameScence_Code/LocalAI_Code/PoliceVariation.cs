@@ -45,7 +45,7 @@ public class PoliceVariation : MonoBehaviour {
 		
 	IEnumerator ShowPcChange()
 	{
-		SkillHintCtr.Instance.ShowSkillHint(LocalSkillType.JXZJ);
+		SkillHint.Instance.ShowHint(Characters.Police);
 		if(PlayerManager.Instance.transform.gameObject.activeSelf){			
 			Pctr = PlayerManager.Instance.CurrentPlayerinfo.transform.GetComponent<policeCtr>();				
 			

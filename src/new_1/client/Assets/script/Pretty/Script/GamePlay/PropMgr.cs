@@ -186,7 +186,7 @@ public class PropMgr : MonoBehaviour {
             SPPrefs.DeleteKey("ST_"+index.ToString());
         }
 
-        if (PlayerManager.Instance.CurrentPlayer==Player.Player1)
+        if (PlayerManager.Instance.CurrentPlayer==Characters.Jackson)
         {
             //兔子随机两种道具
             List<int> StToolslist = new List<int>();
