@@ -209,14 +209,15 @@ namespace UnityEngine
             {
                 var pt = paramTypes[m];
                 if (pt == null) { if (none == null) none = m; }
-                else if (one == null && (arg == null ? !pt.IsValueType || Nullable.GetUnderlyingType(pt) != null : pt.IsInstanceOfType(arg))) one = m;
+                else if (one == null && (arg == null ? !pt.IsValueType || Nullable.GetUnderlyingType(pt) != null : pt.IsInstanceOfType(arg) || pt.IsPrimitive && arg.GetType().IsPrimitive)) one = m;
             }
             return arg == null ? none ?? one : one ?? none;
         }
 
         internal static object Invoke(Component target, MethodInfo m, object arg)
         {
-            try { return m.Invoke(target, paramTypes[m] == null ? null : new[] { arg }); }
+            var pt = paramTypes[m];
+            try { return m.Invoke(target, pt == null ? null : new[] { pt.IsPrimitive && arg != null && arg.GetType() != pt ? Convert.ChangeType(arg, pt) : arg }); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             catch (Exception e) { Debug.LogException(e); }
             return null;

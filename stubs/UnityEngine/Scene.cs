@@ -9,7 +9,7 @@ namespace UnityEngine
     internal static class Scene
     {
         const int MaxDepth = 3;
-        static readonly Assembly engine = typeof(Object).Assembly;
+        static bool IsEngine(Type t) { return t.Namespace == "UnityEngine"; }
         static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
         static readonly Dictionary<Type, FieldInfo[]> copied = new Dictionary<Type, FieldInfo[]>();
 
@@ -50,7 +50,7 @@ namespace UnityEngine
 
         static bool IsGameComponent(Type t)
         {
-            if (t.Assembly == engine) return false;
+            if (IsEngine(t)) return false;
             var menu = (AddComponentMenu)Attribute.GetCustomAttribute(t, typeof(AddComponentMenu), true);
             return menu == null || menu.componentMenu == null || !menu.componentMenu.StartsWith("NGUI/");
         }
@@ -60,7 +60,7 @@ namespace UnityEngine
             FieldInfo[] r;
             if (serialized.TryGetValue(type, out r)) return r;
             var l = new List<FieldInfo>();
-            for (var t = type; t != null && t.Assembly != engine && t != typeof(object); t = t.BaseType)
+            for (var t = type; t != null && !IsEngine(t) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))) l.Add(f);
             return serialized[type] = l.ToArray();
@@ -106,12 +106,13 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(ft))
             {
                 if (ft.IsAssignableFrom(typeof(Transform))) return BlankChild(name, host.transform).transform;
-                foreach (var c in chain) if (ft.IsInstanceOfType(c)) return c;
+                if (!IsEngine(ft)) foreach (var c in chain) if (ft.IsInstanceOfType(c)) return c;
                 if (IsGameComponent(ft))
                 {
                     var near = host.transform.root.gameObject.GetComponentInChildren(ft, true);
                     if (near != null) return near;
                     if (!host.gameObject.isAssetTree) foreach (var o in Find(ft)) return o;
+                    if (ft.IsAbstract) return null;
                 }
                 var ct = Concrete(ft);
                 if (ct == null) return null;
@@ -157,7 +158,11 @@ namespace UnityEngine
             if (place.HasValue) { root.transform.localPositionValue = place.Value.Key; root.transform.localRotationValue = place.Value.Value; }
             foreach (var p in pairs)
             {
-                foreach (var f in Copied(p.Key.GetType())) f.SetValue(p.Value, CopyValue(f.GetValue(p.Key), map, 0));
+                foreach (var f in Copied(p.Key.GetType()))
+                {
+                    var v = CopyValue(f.GetValue(p.Key), map, 0);
+                    if (v != Unserialized) f.SetValue(p.Value, v);
+                }
                 var b = p.Key as Behaviour;
                 if (b != null) ((Behaviour)p.Value).enabledValue = b.enabledValue;
             }
@@ -202,10 +207,13 @@ namespace UnityEngine
             if (copied.TryGetValue(type, out r)) return r;
             var l = new List<FieldInfo>(Serialized(type));
             for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-                if (t.Assembly == engine)
+                if (IsEngine(t))
                     l.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
             return copied[type] = l.ToArray();
         }
+
+        // A value Unity would not serialize: the clone keeps what its own constructor gave it.
+        static readonly object Unserialized = new object();
 
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
@@ -216,18 +224,31 @@ namespace UnityEngine
             if (arr != null)
             {
                 var a = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
-                for (int i = 0; i < arr.Length; i++) a.SetValue(CopyValue(arr.GetValue(i), map, depth), i);
+                for (int i = 0; i < arr.Length; i++) a.SetValue(Element(arr.GetValue(i), map, depth), i);
                 return a;
             }
             var t = v.GetType();
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var l = (IList)Activator.CreateInstance(t);
-                foreach (var e in (IList)v) l.Add(CopyValue(e, map, depth));
+                foreach (var e in (IList)v) l.Add(Element(e, map, depth));
                 return l;
             }
-            bool plain = t.Assembly == engine || t.IsDefined(typeof(SerializableAttribute), false);
-            return plain && depth < 8 ? CopyPlain(v, map, depth + 1, t.Assembly == engine) : v;
+            var dict = v as IDictionary;
+            if (dict != null)
+            {
+                var d = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in dict) d[e.Key] = Element(e.Value, map, depth);
+                return d;
+            }
+            bool plain = IsEngine(t) || t.IsDefined(typeof(SerializableAttribute), false) && !(t.Namespace ?? "").StartsWith("System")
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+            return plain && depth < 8 ? CopyPlain(v, map, depth + 1, IsEngine(t)) : Unserialized;
+        }
+        static object Element(object v, Dictionary<Object, Object> map, int depth)
+        {
+            var c = CopyValue(v, map, depth);
+            return c == Unserialized ? v : c;
         }
 
         static object CopyPlain(object v, Dictionary<Object, Object> map, int depth, bool allFields)
@@ -237,7 +258,10 @@ namespace UnityEngine
             for (var k = t; k != null && k != typeof(object); k = k.BaseType)
                 foreach (var f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (allFields || (!f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))))
-                        f.SetValue(copy, CopyValue(f.GetValue(v), map, depth));
+                    {
+                        var c = CopyValue(f.GetValue(v), map, depth);
+                        if (c != Unserialized) f.SetValue(copy, c);
+                    }
             return copy;
         }
     }
