@@ -1,4 +1,5 @@
-// Stand-in for the phone behind Unity's AndroidJavaClass/AndroidJavaObject: every Java call lands here and is recorded.
+// Stand-in for the phone behind Unity's AndroidJavaClass/AndroidJavaObject: records every Java call; its carrier SDK answers through UnitySendMessage.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,11 +16,46 @@ namespace UnityEngine
         // Every call the game made to the phone, in order.
         public static readonly List<Call> Calls = new List<Call>();
 
+        // The SIM GetSIMInfo reports, as "carrier,number": carrier 1 China Mobile, 2 China Unicom, 3 China Telecom, 0 none; the number is left blank when unknown.
+        public static string SIM = "1,";
+
         // The phone's answer to one Java call (null: nothing to return).
         public static object Answer(string className, string method, object[] args)
         {
-            Calls.Add(new Call { className = className, method = method, args = args ?? new object[0] });
+            args = args ?? new object[0];
+            Calls.Add(new Call { className = className, method = method, args = args });
+            if (method == "GetSIMInfo") UnitySendMessage("PayMgr", "SetSIMInfo", SIM);
+            // Nothing is paid on this phone: the SIM's carrier SDK reports every bill as failed.
+            if (method == "Billing") UnitySendMessage(CarrierSDK(), "Handler_PayFailed", (string)args[0]);
             return null;
+        }
+
+        // The carrier SDK the game's GetSIMInfo callback picks for this SIM, named as its manager's GameObject.
+        static string CarrierSDK()
+        {
+            switch (SIM.Split(',')[0].Trim())
+            {
+                case "2": return "UnicomWoMgr";
+                case "3": return "AYXSDKMgr";
+                default: return "YDMMMgr";
+            }
+        }
+
+        // Java's UnityPlayer.UnitySendMessage: handed to the live GameObject of that name on the next frame.
+        static void UnitySendMessage(string objectName, string methodName, string message)
+        {
+            var g = GameObject.Find(objectName);
+            var b = g == null ? null : g.GetComponent<MonoBehaviour>();
+            if (b == null) Debug.LogError("UnitySendMessage: object " + objectName + " not found!");
+            else b.StartCoroutine(Deliver(objectName, methodName, message));
+        }
+
+        static IEnumerator Deliver(string objectName, string methodName, string message)
+        {
+            yield return null;
+            var g = GameObject.Find(objectName);
+            if (g == null) Debug.LogError("UnitySendMessage: object " + objectName + " not found!");
+            else g.SendMessage(methodName, message);
         }
     }
 }

@@ -1,0 +1,22 @@
+// The start of the game here: `dotnet run --project host`. It starts the game-server stand-in at the
+// address the game's server setting names, boots the first scene, then reads a player's commands.
+using System;
+using UnityEngine;
+
+static class Program
+{
+    static void Main()
+    {
+        var server = new GameServer(Network.ServerUrl);
+        server.Start();
+        GameHost.Boot();
+        Console.WriteLine("ready");
+        string line;
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            try { Console.WriteLine(GameHost.Execute(line)); }
+            catch (Exception e) { Console.WriteLine("failed: " + (e.InnerException ?? e).Message); }
+        }
+        server.Stop();
+    }
+}
