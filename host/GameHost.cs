@@ -15,10 +15,21 @@ public static partial class GameHost
     public static void Boot()
     {
         foreach (var types in Managers) Resources.RegisterPrefab("LoadPfb/" + types[0].Name, types);
-        foreach (var types in Screens) Resources.RegisterPrefab("LoadPfb/UI/" + types[0].Name, types.Concat(new[] { typeof(UIInfo) }).ToArray());
+        foreach (var types in Screens)
+        {
+            // UI prefabs are saved inactive: Loading activates them one by one once all are loaded.
+            Resources.RegisterPrefab("LoadPfb/UI/" + types[0].Name, types.Concat(new[] { typeof(UIInfo) }).ToArray());
+            ((GameObject)Resources.Load("LoadPfb/UI/" + types[0].Name)).SetActive(false);
+        }
+
+        foreach (var types in Fielded) Resources.RegisterPrefab(types[0].Name, types);
+        foreach (var value in Inspector) SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3]);
 
         var camera = new GameObject("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
+        var uiCamera = new GameObject("Camera", typeof(Camera));
+        uiCamera.tag = "UICam";
+        uiCamera.transform.parent = new GameObject("UIRoot(2D)").transform;
         var scene = new GameObject("Loading");
         scene.SetActive(false);
         var loading = scene.AddComponent<Loading>();
@@ -27,6 +38,29 @@ public static partial class GameHost
         scene.SetActive(true);
         for (int i = 0; i < 600 && !Loading.LoadedShowFinished; i++) Engine.Step(Engine.FrameTime);
         Engine.Step(1f);
+    }
+
+    static void SetInspector(string prefab, System.Type type, string name, object value)
+    {
+        var owner = ((GameObject)Resources.Load(prefab)).GetComponent(type);
+        var field = type.GetField(name, Members);
+        var fieldType = field.FieldType;
+        if (value is string)
+        {
+            var asset = (GameObject)Resources.Load((string)value);
+            field.SetValue(owner, fieldType == typeof(GameObject) ? asset : (object)asset.GetComponent(fieldType));
+            return;
+        }
+        var element = fieldType.IsArray ? fieldType.GetElementType() : fieldType.GetGenericArguments()[0];
+        var list = fieldType.IsArray ? Array.CreateInstance(element, (int)value) : (IList)Activator.CreateInstance(fieldType);
+        for (int i = 0; i < (int)value; i++)
+        {
+            var child = new GameObject(name + i);
+            child.transform.parent = owner.transform;
+            object entry = element == typeof(GameObject) ? child : element == typeof(Transform) ? child.transform : (object)child.AddComponent(element);
+            if (fieldType.IsArray) list[i] = entry; else list.Add(entry);
+        }
+        field.SetValue(owner, list);
     }
 
     // One command a line: run SECONDS | click Type.Method [arg] | type Type.member TEXT | hit Type | show Type.member

@@ -24,8 +24,8 @@ public static partial class GameHost
         new[] { typeof(AYXSDKMgr) },
         new[] { typeof(YDJDSDKMgr) },
         new[] { typeof(NoSDKMgr) },
-        new[] { typeof(GameManger) },
         new[] { typeof(PlayerManager), typeof(PlayerCtr) },
+        new[] { typeof(GameManger) },
         new[] { typeof(CellMgr) },
         new[] { typeof(CellSceneMgr) },
         new[] { typeof(AIMgr) },
@@ -35,11 +35,9 @@ public static partial class GameHost
         new[] { typeof(HP) },
         new[] { typeof(PlayerMgrToParticle) },
         new[] { typeof(Power) },
-        new[] { typeof(RTUI) },
         new[] { typeof(UMengMgr) },
         new[] { typeof(NPCLocationPool) },
         new[] { typeof(CameraShake) },
-        new[] { typeof(IronManMgr) },
         new[] { typeof(FriendBMButtonMgr) },
         new[] { typeof(QuestData), typeof(QuestDataMgr), typeof(RegularQuest), typeof(WeeklyQuest) },
         new[] { typeof(BearMgr) },
@@ -73,16 +71,13 @@ public static partial class GameHost
         new[] { typeof(SystemMailMessageHandle) },
         new[] { typeof(TweenCam) },
         new[] { typeof(RankDataMgr) },
-        new[] { typeof(RobotMgr) },
         new[] { typeof(FogAndSkyMgr) },
-        new[] { typeof(PlaneMgr) },
         new[] { typeof(UIRT) },
         new[] { typeof(SkillHint) },
         new[] { typeof(ChangleMgr) },
         new[] { typeof(AdfMgr) },
         new[] { typeof(FriendRanMgr) },
         new[] { typeof(TouchScreen) },
-        new[] { typeof(TankMgr) },
         new[] { typeof(EnterGameUIMgr) },
         new[] { typeof(CarSmokeControl) },
         new[] { typeof(RandomGetName) },
@@ -93,18 +88,20 @@ public static partial class GameHost
     // UI prefabs under LoadPfb/UI/, named after their first component; each also carries UIInfo.
     public static readonly Type[][] Screens =
     {
+        new[] { typeof(MainMenu) },
+        new[] { typeof(NetNtfMgr) },
+        new[] { typeof(NtfMgr) },
+        new[] { typeof(RTUI) },
         new[] { typeof(MailButtonMgr) },
         new[] { typeof(MailMgr) },
         new[] { typeof(MailScrollViewMgr) },
         new[] { typeof(FunctionMgr) },
-        new[] { typeof(NetNtfMgr) },
         new[] { typeof(BLLMove) },
         new[] { typeof(BossHpUI) },
         new[] { typeof(HPAndRMove) },
         new[] { typeof(TLUI) },
         new[] { typeof(UISKY) },
         new[] { typeof(ZombieRecycle) },
-        new[] { typeof(MainMenu) },
         new[] { typeof(MainMenuBottomButtonMgr) },
         new[] { typeof(MainMenuButtonEventMgr) },
         new[] { typeof(MainMenuTopButtonMgr) },
@@ -123,7 +120,6 @@ public static partial class GameHost
         new[] { typeof(Kefu) },
         new[] { typeof(LocalPauseCtr) },
         new[] { typeof(Ntf) },
-        new[] { typeof(NtfMgr) },
         new[] { typeof(PowerTimeCtr) },
         new[] { typeof(Setting) },
         new[] { typeof(Gift) },
@@ -198,5 +194,28 @@ public static partial class GameHost
         new[] { typeof(PropMgr) },
         new[] { typeof(SceneSelectNtf) },
         new[] { typeof(ToolPurchaseNtf) },
+    };
+
+    // Prefabs that no path loads: the game reaches them through a field of another prefab.
+    public static readonly Type[][] Fielded =
+    {
+        new[] { typeof(RobotMgr) },
+        new[] { typeof(PlaneMgr) },
+        new[] { typeof(TankMgr) },
+        new[] { typeof(IronManMgr) },
+    };
+
+    // Inspector values of the prefabs: the prefab, its component, the field, and the value: the name of a
+    // prefab of Fielded (the field holds that prefab), or the number of blank entries of a list the code indexes.
+    public static readonly object[][] Inspector =
+    {
+        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossRobot", "RobotMgr" },
+        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossPlane", "PlaneMgr" },
+        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossTank", "TankMgr" },
+        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossIronManMgr", "IronManMgr" },
+        new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossRobot", "RobotMgr" },
+        new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossPlane", "PlaneMgr" },
+        new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossTank", "TankMgr" },
+        new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossIronManMgr", "IronManMgr" },
     };
 }

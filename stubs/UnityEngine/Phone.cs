@@ -24,20 +24,21 @@ namespace UnityEngine
         {
             args = args ?? new object[0];
             Calls.Add(new Call { className = className, method = method, args = args });
-            if (method == "GetSIMInfo") UnitySendMessage("PayMgr", "SetSIMInfo", SIM);
+            if (method == "GetSIMInfo") UnitySendMessage("PayMgr(Clone)", "SetSIMInfo", SIM);
             // Nothing is paid on this phone: the SIM's carrier SDK reports every bill as failed.
             if (method == "Billing") UnitySendMessage(CarrierSDK(), "Handler_PayFailed", (string)args[0]);
             return null;
         }
 
-        // The carrier SDK the game's GetSIMInfo callback picks for this SIM, named as its manager's GameObject.
+        // The GameObject of the carrier SDK's manager that the game's SetSIMInfo picks for this SIM.
+        // The game's managers are live as Loading instantiates them from their LoadPfb/ prefabs: "<name>(Clone)".
         static string CarrierSDK()
         {
             switch (SIM.Split(',')[0].Trim())
             {
-                case "2": return "UnicomWoMgr";
-                case "3": return "AYXSDKMgr";
-                default: return "YDMMMgr";
+                case "2": return "UnicomWoMgr(Clone)";
+                case "3": return "AYXSDKMgr(Clone)";
+                default: return "YDMMMgr(Clone)";
             }
         }
 

@@ -6,6 +6,9 @@ using Xunit;
 [Collection("Engine")]
 public class BillingTests
 {
+    // A manager as Loading instantiates it from its LoadPfb/ prefab.
+    static T Live<T>() where T : Component { return new GameObject(typeof(T).Name + "(Clone)").AddComponent<T>(); }
+
     // The main menu's shop with the pay managers, on a phone with this SIM.
     static void OpenShop(string sim)
     {
@@ -13,15 +16,15 @@ public class BillingTests
         PlayerPrefs.DeleteAll();
         Phone.Calls.Clear();
         Phone.SIM = sim;
-        new GameObject("PlayerDataMgr").AddComponent<PlayerDataMgr>();
-        new GameObject("MainMenuButtonEventMgr").AddComponent<MainMenuButtonEventMgr>();
-        new GameObject("introduceMgr").AddComponent<introduceMgr>();
-        new GameObject("ShopMgr").AddComponent<ShopMgr>();
-        new GameObject("PayResultCallBack").AddComponent<PayResultCallBack>();
-        new GameObject("YDMMMgr").AddComponent<YDMMMgr>();
-        new GameObject("UnicomWoMgr").AddComponent<UnicomWoMgr>();
-        new GameObject("AYXSDKMgr").AddComponent<AYXSDKMgr>();
-        new GameObject("PayMgr").AddComponent<PayMgr>();
+        Live<PlayerDataMgr>();
+        Live<MainMenuButtonEventMgr>();
+        Live<introduceMgr>();
+        Live<ShopMgr>();
+        Live<PayResultCallBack>();
+        Live<YDMMMgr>();
+        Live<UnicomWoMgr>();
+        Live<AYXSDKMgr>();
+        Live<PayMgr>();
         Engine.Step(0.2f);
         ShopMgr.Instance.JewelBuyOne();
         Engine.Step(0.2f);
@@ -41,9 +44,9 @@ public class BillingTests
     }
 
     [Theory]
-    [InlineData("1,", "YDMMMgr")]
-    [InlineData("2,13800000000", "UnicomWoMgr")]
-    [InlineData("3,", "AYXSDKMgr")]
+    [InlineData("1,", "YDMMMgr(Clone)")]
+    [InlineData("2,13800000000", "UnicomWoMgr(Clone)")]
+    [InlineData("3,", "AYXSDKMgr(Clone)")]
     public void SdkSuccessForThePayCodeGrantsTheGemsOnce(string sim, string sdk)
     {
         OpenShop(sim);
