@@ -23,7 +23,8 @@ public static partial class GameHost
         }
 
         foreach (var types in Fielded) Resources.RegisterPrefab(types[0].Name, types);
-        foreach (var value in Inspector) SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3]);
+        foreach (var prefab in Loaded) Resources.RegisterPrefab((string)prefab[0], prefab.Skip(1).Cast<System.Type>().ToArray());
+        foreach (var value in Inspector) SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3], value.Length < 5 || (bool)value[4]);
 
         var camera = new GameObject("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
@@ -40,7 +41,7 @@ public static partial class GameHost
         Engine.Step(1f);
     }
 
-    static void SetInspector(string prefab, System.Type type, string name, object value)
+    static void SetInspector(string prefab, System.Type type, string name, object value, bool active)
     {
         var owner = ((GameObject)Resources.Load(prefab)).GetComponent(type);
         var field = type.GetField(name, Members);
@@ -51,13 +52,26 @@ public static partial class GameHost
             field.SetValue(owner, fieldType == typeof(GameObject) ? asset : (object)asset.GetComponent(fieldType));
             return;
         }
+        var types = value as System.Type[];
+        if (types != null && !fieldType.IsArray && !typeof(IList).IsAssignableFrom(fieldType))
+        {
+            // One child carrying the components given.
+            var carrier = new GameObject(name);
+            carrier.transform.parent = owner.transform;
+            carrier.SetActive(active);
+            foreach (var t in types) carrier.AddComponent(t);
+            field.SetValue(owner, fieldType == typeof(GameObject) ? carrier : (object)carrier.GetComponent(fieldType));
+            return;
+        }
+        // A list: that many blank entries, or one entry for each of the component types given.
+        int count = types != null ? types.Length : (int)value;
         var element = fieldType.IsArray ? fieldType.GetElementType() : fieldType.GetGenericArguments()[0];
-        var list = fieldType.IsArray ? Array.CreateInstance(element, (int)value) : (IList)Activator.CreateInstance(fieldType);
-        for (int i = 0; i < (int)value; i++)
+        var list = fieldType.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(fieldType);
+        for (int i = 0; i < count; i++)
         {
             var child = new GameObject(name + i);
             child.transform.parent = owner.transform;
-            object entry = element == typeof(GameObject) ? child : element == typeof(Transform) ? child.transform : (object)child.AddComponent(element);
+            object entry = element == typeof(GameObject) ? child : element == typeof(Transform) ? child.transform : (object)child.AddComponent(types != null ? types[i] : element);
             if (fieldType.IsArray) list[i] = entry; else list.Add(entry);
         }
         field.SetValue(owner, list);

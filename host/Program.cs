@@ -15,7 +15,7 @@ static class Program
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             try { Console.WriteLine(GameHost.Execute(line)); }
-            catch (Exception e) { Console.WriteLine("failed: " + (e.InnerException ?? e).Message); }
+            catch (Exception e) { Console.WriteLine("failed: " + (e.InnerException ?? e)); }
         }
         server.Stop();
     }

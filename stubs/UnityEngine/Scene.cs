@@ -73,11 +73,30 @@ namespace UnityEngine
             foreach (var f in Serialized(target.GetType()))
             {
                 var v = f.GetValue(target);
+                var slots = v as Array;
+                if (slots != null && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+                {
+                    // an array sized by its initializer: the slots the scene's author filled, each its own blank
+                    for (int i = 0; i < slots.Length; i++)
+                        if (!Object.Alive(slots.GetValue(i) as Object)) slots.SetValue(Slot(f.FieldType.GetElementType(), f.Name + i, host, depth, chain, created), i);
+                    continue;
+                }
                 if (v != null && !(v is Object && !Object.Alive((Object)v))) continue;
                 v = Blank(f.FieldType, f.Name, host, depth, chain, created);
                 if (v != null) f.SetValue(target, v);
             }
             if (self != null) chain.Remove(self);
+        }
+
+        static object Slot(Type et, string name, Component host, int depth, List<Component> chain, List<Component> created)
+        {
+            if (!typeof(Component).IsAssignableFrom(et) || et.IsAssignableFrom(typeof(Transform))) return Blank(et, name, host, depth, chain, created);
+            var ct = Concrete(et);
+            if (ct == null) return null;
+            var comp = BlankChild(name, host.transform).AddRaw(ct);
+            created.Add(comp);
+            if (depth + 1 < MaxDepth) Fill(comp, comp, depth + 1, chain, created);
+            return comp;
         }
 
         static GameObject BlankChild(string name, Transform parent)
