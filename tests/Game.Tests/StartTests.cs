@@ -14,6 +14,6 @@ public class StartTests
         Assert.True(MainMenu.Instance != null && MainMenu.Instance.gameObject.activeInHierarchy);
         Assert.True(Setting.Instance != null);
         Assert.Equal(1, PlayerDataMgr.Instance.IsFirstIn);
-        Assert.False(string.IsNullOrEmpty(PlayerDataMgr.Instance.UserId));
+        Assert.True(TestGame.StepUntil(() => !string.IsNullOrEmpty(PlayerDataMgr.Instance.UserId)));
     }
 }

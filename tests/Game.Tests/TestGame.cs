@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Threading;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -25,5 +27,16 @@ static class TestGame
         Debug.ExceptionCount = 0;
         Loading.LoadedShowFinished = false;
         GameHost.Boot();
+    }
+
+    // Steps the loop until the condition holds, giving the server's replies real time to arrive (at most 10 s).
+    public static bool StepUntil(Func<bool> condition)
+    {
+        for (int i = 0; i < 1000 && !condition(); i++)
+        {
+            Thread.Sleep(10);
+            Engine.Step(Engine.FrameTime);
+        }
+        return condition();
     }
 }
