@@ -22,9 +22,10 @@ public static partial class GameHost
             ((GameObject)Resources.Load("LoadPfb/UI/" + types[0].Name)).SetActive(false);
         }
 
-        foreach (var types in Fielded) Resources.RegisterPrefab(types[0].Name, types);
-        foreach (var prefab in Loaded) Resources.RegisterPrefab((string)prefab[0], prefab.Skip(1).Cast<System.Type>().ToArray());
-        foreach (var value in Inspector) SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3], value.Length < 5 || (bool)value[4]);
+        foreach (var prefab in Loaded.Concat(StartLoaded).Concat(MenusLoaded).Concat(ShopLoaded).Concat(SocialLoaded).Concat(RunLoaded))
+            Resources.RegisterPrefab((string)prefab[0], prefab.Skip(1).Cast<System.Type>().ToArray());
+        foreach (var value in Inspector.Concat(StartInspector).Concat(MenusInspector).Concat(ShopInspector).Concat(SocialInspector).Concat(RunInspector))
+            SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3], value.Length < 5 || (bool)value[4]);
 
         var camera = new GameObject("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
@@ -86,7 +87,12 @@ public static partial class GameHost
         switch (words[0])
         {
             case "run":
-                Engine.Step(float.Parse(words[1]));
+                // frame by frame, giving the server's replies real time to arrive
+                for (float t = 0; t < float.Parse(words[1]); t += Engine.FrameTime)
+                {
+                    System.Threading.Thread.Sleep(1);
+                    Engine.Step(Engine.FrameTime);
+                }
                 return "time " + Time.time.ToString("0.0");
             case "click":
                 return Click(words[1], arg);

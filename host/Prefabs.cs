@@ -195,25 +195,21 @@ public static partial class GameHost
         new[] { typeof(FriendsBtnHandle) },
     };
 
-    // Prefabs that no path loads: the game reaches them through a field of another prefab.
-    public static readonly Type[][] Fielded =
-    {
-        new[] { typeof(RobotMgr) },
-        new[] { typeof(PlaneMgr) },
-        new[] { typeof(TankMgr) },
-        new[] { typeof(IronManMgr) },
-    };
-
-    // Prefabs the game loads by a path of its own: the path, then the components the prefab carries.
+    // Prefabs the game loads by a path of its own, or reaches through a field of another prefab (then named
+    // after its first component): the path, then the components the prefab carries.
     public static readonly object[][] Loaded =
     {
+        new object[] { "RobotMgr", typeof(RobotMgr) },
+        new object[] { "PlaneMgr", typeof(PlaneMgr) },
+        new object[] { "TankMgr", typeof(TankMgr) },
+        new object[] { "IronManMgr", typeof(IronManMgr) },
         new object[] { "LoadPfb/UI/GridItem/RankItem", typeof(RankContentItemMgr) },
         new object[] { "LoadPfb/UI/GridItem/SystemMailItem", typeof(SystemMailItem) },
         new object[] { "LoadPfb/UI/GridItem/ReviveItem", typeof(ReviveTerm) },
     };
 
-    // Inspector values of the prefabs: the prefab, its component, the field, and the value: the name of a
-    // prefab of Fielded (the field holds that prefab), the number of blank entries of a list the code indexes,
+    // Inspector values of the prefabs: the prefab, its component, the field, and the value: the path of a
+    // prefab of Loaded (the field holds that prefab), the number of blank entries of a list the code indexes,
     // or component types: one entry carrying each for a list, else one child carrying them all (inactive
     // where a fifth value says false: a panel the game opens).
     public static readonly object[][] Inspector =

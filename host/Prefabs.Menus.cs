@@ -1,0 +1,11 @@
+// The prefab table's part for modes, maps, stages, roles, tools, lottery, quests, challenge, hearts (see Prefabs.cs for the forms).
+public static partial class GameHost
+{
+    public static readonly object[][] MenusLoaded =
+    {
+    };
+
+    public static readonly object[][] MenusInspector =
+    {
+    };
+}
