@@ -22,9 +22,9 @@ public static partial class GameHost
             ((GameObject)Resources.Load("LoadPfb/UI/" + types[0].Name)).SetActive(false);
         }
 
-        foreach (var prefab in Loaded.Concat(StartLoaded).Concat(MenusLoaded).Concat(ShopLoaded).Concat(SocialLoaded).Concat(RunLoaded))
+        foreach (var prefab in Loaded.Concat(StartLoaded).Concat(MenusLoaded).Concat(RolesLoaded).Concat(ShopLoaded).Concat(SocialLoaded).Concat(RunLoaded))
             Resources.RegisterPrefab((string)prefab[0], prefab.Skip(1).Cast<System.Type>().ToArray());
-        foreach (var value in Inspector.Concat(StartInspector).Concat(MenusInspector).Concat(ShopInspector).Concat(SocialInspector).Concat(RunInspector))
+        foreach (var value in Inspector.Concat(StartInspector).Concat(MenusInspector).Concat(RolesInspector).Concat(ShopInspector).Concat(SocialInspector).Concat(RunInspector))
             SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3], value.Length < 5 || (bool)value[4]);
 
         var camera = new GameObject("Main Camera", typeof(Camera));

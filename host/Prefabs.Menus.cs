@@ -1,4 +1,4 @@
-// The prefab table's part for modes, maps, stages, roles, tools, lottery, quests, challenge, hearts (see Prefabs.cs for the forms).
+// The prefab table's part for modes, maps, stages, challenge, hearts (see Prefabs.cs for the forms).
 public static partial class GameHost
 {
     public static readonly object[][] MenusLoaded =
