@@ -124,11 +124,10 @@ public static partial class GameHost
 
     static string Type(string target, string text)
     {
-        string error;
-        var owner = Live(target, out error);
-        if (owner == null) return error;
-        var member = Member(owner, target);
-        if (member == null) return target + ": no such member";
+        MonoBehaviour owner;
+        MemberInfo member;
+        var error = Find(target, out owner, out member);
+        if (error != null) return error;
         var value = Get(owner, member);
         if (value is UIInput) ((UIInput)value).value = text;
         else if (value is UILabel) ((UILabel)value).text = text;
@@ -138,11 +137,10 @@ public static partial class GameHost
 
     static string Show(string target)
     {
-        string error;
-        var owner = Live(target, out error);
-        if (owner == null) return error;
-        var member = Member(owner, target);
-        if (member == null) return target + ": no such member";
+        MonoBehaviour owner;
+        MemberInfo member;
+        var error = Find(target, out owner, out member);
+        if (error != null) return error;
         var value = Get(owner, member);
         if (value is UILabel) value = ((UILabel)value).text;
         else if (value is UIInput) value = ((UIInput)value).value;
@@ -179,10 +177,16 @@ public static partial class GameHost
         return live;
     }
 
-    static MemberInfo Member(object owner, string target)
+    // The live component and its field or property that Type.member names; an error where there is none.
+    static string Find(string target, out MonoBehaviour owner, out MemberInfo member)
     {
+        string error;
+        member = null;
+        owner = Live(target, out error);
+        if (owner == null) return error;
         var name = target.Substring(target.IndexOf('.') + 1);
-        return (MemberInfo)owner.GetType().GetField(name, Members) ?? owner.GetType().GetProperty(name, Members);
+        member = (MemberInfo)owner.GetType().GetField(name, Members) ?? owner.GetType().GetProperty(name, Members);
+        return member == null ? target + ": no such member" : null;
     }
 
     static object Get(object owner, MemberInfo member)
