@@ -22,8 +22,12 @@ public static partial class GameHost
             ((GameObject)Resources.Load("LoadPfb/UI/" + types[0].Name)).SetActive(false);
         }
 
-        foreach (var prefab in Loaded.Concat(StartLoaded).Concat(MenusLoaded).Concat(RolesLoaded).Concat(ShopLoaded).Concat(SocialLoaded).Concat(RunLoaded))
+        var loaded = Loaded.Concat(StartLoaded).Concat(MenusLoaded).Concat(RolesLoaded).Concat(ShopLoaded).Concat(SocialLoaded).Concat(RunLoaded).ToArray();
+        foreach (var prefab in loaded.Where(p => !((string)p[0]).Contains(":")))
             Resources.RegisterPrefab((string)prefab[0], prefab.Skip(1).Cast<System.Type>().ToArray());
+        // "prefab:child/path": a child inside a prefab, carrying the components given
+        foreach (var prefab in loaded.Where(p => ((string)p[0]).Contains(":")))
+            foreach (var t in prefab.Skip(1).Cast<System.Type>()) At((string)prefab[0]).AddComponent(t);
         foreach (var value in Inspector.Concat(StartInspector).Concat(MenusInspector).Concat(RolesInspector).Concat(ShopInspector).Concat(SocialInspector).Concat(RunInspector))
             SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3], value.Length < 5 || (bool)value[4]);
 
@@ -37,48 +41,94 @@ public static partial class GameHost
         var loading = scene.AddComponent<Loading>();
         loading.LoadFileName = Managers.Select(t => t[0].Name).ToArray();
         loading.LoadUIFileName = Screens.Select(t => t[0].Name).ToArray();
+        // what Loading preloads by name: the zombies (LoadPfb/Zombie/<name>) and the pieces directly under LoadPfb/
+        var names = loaded.Select(p => (string)p[0]).Where(p => p.StartsWith("LoadPfb/") && !p.Contains(":")).Select(p => p.Substring(8)).ToArray();
+        loading.PreLoadObj = names.Where(n => n.StartsWith("Zombie/")).Select(n => n.Substring(7)).ToArray();
+        loading.PreLoadObj2 = names.Where(n => !n.Contains("/")).ToArray();
         scene.SetActive(true);
         for (int i = 0; i < 600 && !Loading.LoadedShowFinished; i++) Engine.Step(Engine.FrameTime);
         Engine.Step(1f);
     }
 
+    // A prefab of the table by its path, or a child inside it by "path:child/grandchild" (made where missing).
+    static GameObject At(string address)
+    {
+        var parts = address.Split(':');
+        var go = (GameObject)Resources.Load(parts[0]);
+        foreach (var name in parts.Length > 1 ? parts[1].Split('/') : new string[0])
+        {
+            var child = go.transform.Find(name);
+            if (child == null) { child = new GameObject(name).transform; child.parent = go.transform; }
+            go = child.gameObject;
+        }
+        return go;
+    }
+
     static void SetInspector(string prefab, System.Type type, string name, object value, bool active)
     {
-        var owner = ((GameObject)Resources.Load(prefab)).GetComponent(type);
-        var field = type.GetField(name, Members);
-        var fieldType = field.FieldType;
-        if (value is string)
+        // the component on the addressed object or its nearest parent, added to the object where there is none
+        var at = At(prefab);
+        var owner = type == typeof(GameObject) ? at : (object)at.GetComponentInParent(type) ?? at.AddComponent(type);
+        Func<object, string, MemberInfo> memberOf = (o, n) => (MemberInfo)o.GetType().GetField(n, Members) ?? o.GetType().GetProperty(n, Members);
+        var names = name.Split('.'); // "field.member": a member of what the field holds
+        for (int i = 0; i < names.Length - 1; i++) owner = Get(owner, memberOf(owner, names[i]));
+        var member = memberOf(owner, names[names.Length - 1]);
+        var fieldType = MemberType(member);
+        bool isList = fieldType.IsArray || typeof(IList).IsAssignableFrom(fieldType);
+        if (value is string && typeof(Object).IsAssignableFrom(fieldType))
         {
-            var asset = (GameObject)Resources.Load((string)value);
-            field.SetValue(owner, fieldType == typeof(GameObject) ? asset : (object)asset.GetComponent(fieldType));
+            var asset = At((string)value);
+            Set(owner, member, fieldType == typeof(GameObject) ? asset : (object)asset.GetComponent(fieldType));
             return;
         }
         var types = value as System.Type[];
-        if (types != null && !fieldType.IsArray && !typeof(IList).IsAssignableFrom(fieldType))
+        var addresses = value as string[];
+        if (types == null && addresses == null && !(isList && value is int))
+        {
+            Set(owner, member, value); // a plain value: a number, an enum, a name, a position
+            return;
+        }
+        if (types != null && !isList)
         {
             // One child carrying the components given.
             var carrier = new GameObject(name);
-            carrier.transform.parent = owner.transform;
+            carrier.transform.parent = at.transform;
             carrier.SetActive(active);
             foreach (var t in types) carrier.AddComponent(t);
-            field.SetValue(owner, fieldType == typeof(GameObject) ? carrier : (object)carrier.GetComponent(fieldType));
+            Set(owner, member, fieldType == typeof(GameObject) ? carrier : (object)carrier.GetComponent(fieldType));
             return;
         }
-        // A list: that many blank entries, or one entry for each of the component types given.
-        int count = types != null ? types.Length : (int)value;
+        // A list: that many blank entries, one entry for each of the component types given, or the prefabs/children named.
+        int count = types != null ? types.Length : addresses != null ? addresses.Length : (int)value;
         var element = fieldType.IsArray ? fieldType.GetElementType() : fieldType.GetGenericArguments()[0];
         var list = fieldType.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(fieldType);
         for (int i = 0; i < count; i++)
         {
-            var child = new GameObject(name + i);
-            child.transform.parent = owner.transform;
-            object entry = element == typeof(GameObject) ? child : element == typeof(Transform) ? child.transform : (object)child.AddComponent(types != null ? types[i] : element);
+            var child = addresses != null ? At(addresses[i]) : new GameObject(name + i);
+            if (addresses == null) child.transform.parent = at.transform;
+            if (types != null) child.AddComponent(types[i]);
+            object entry = element == typeof(GameObject) ? child : !typeof(Component).IsAssignableFrom(element) ? Part(element, child) : child.GetComponent(element) ?? (object)child.AddComponent(element);
             if (fieldType.IsArray) list[i] = entry; else list.Add(entry);
         }
-        field.SetValue(owner, list);
+        Set(owner, member, list);
     }
 
-    // One command a line: run SECONDS | click Type.Method [arg] | type Type.member TEXT | hit Type | show Type.member
+    // A list entry that is no component: blank art (a texture ...), or a plain serializable part whose references are blank children.
+    static object Part(System.Type type, GameObject child)
+    {
+        var part = Activator.CreateInstance(type, true);
+        foreach (var f in type.GetFields())
+            if (typeof(Component).IsAssignableFrom(f.FieldType))
+            {
+                var holder = new GameObject(f.Name);
+                holder.transform.parent = child.transform;
+                f.SetValue(part, holder.AddComponent(f.FieldType));
+            }
+        return part;
+    }
+
+    // One command a line: run SECONDS | click Type.Method [arg] | type Type.member TEXT | hit Type | key NAME | show Type.member
+    // (Type#n: the n-th live one of a list's items; click Type.button taps a button it holds)
     public static string Execute(string line)
     {
         var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -102,10 +152,21 @@ public static partial class GameHost
                 return Show(words[1]);
             case "hit":
                 return Hit(words[1]);
+            case "key":
+                // a key held for one frame, as the phone's back key is pressed
+                var key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
+                Input.SetKey(key, true);
+                Engine.Step(Engine.FrameTime);
+                Input.SetKey(key, false);
+                Engine.Step(Engine.FrameTime);
+                return "pressed " + words[1];
             default:
                 return "unknown command: " + words[0];
         }
     }
+
+    // The phone's answers to the SIM query and to carrier billing: no button is wired to them.
+    static readonly string[] PhoneAnswers = { "SetSIMInfo", "BillingSucceedCallBack", "BillingFailedCallBack", "Handler_PaySucceed", "Handler_PayFailed", "Handler_PayFailed_2", "BillingSucceed", "BillingFailed" };
 
     static string Click(string target, string arg)
     {
@@ -113,6 +174,16 @@ public static partial class GameHost
         var owner = Live(target, out error);
         if (owner == null) return error;
         var name = target.Substring(target.IndexOf('.') + 1);
+        // a button the component holds (a list item's): tapped, as NGUI sends it OnClick
+        var field = arg == null ? owner.GetType().GetField(name, Members) : null;
+        var button = field != null ? field.GetValue(owner) as UIButton : null;
+        if (button != null)
+        {
+            button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Engine.Step(Engine.FrameTime);
+            return "clicked " + target;
+        }
+        if (PhoneAnswers.Contains(name)) return target + ": only the phone answers that";
         var method = owner.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1));
         if (method == null) return target + ": no such handler";
         var args = arg == null ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
@@ -141,17 +212,24 @@ public static partial class GameHost
         MemberInfo member;
         var error = Find(target, out owner, out member);
         if (error != null) return error;
-        var value = Get(owner, member);
+        // each live one of the type (the items of a list in order), or the one Type#n names
+        var shown = target.Contains('#') ? new Object[] { owner } : Object.FindObjectsOfType(owner.GetType());
+        return target + " = " + string.Join(" | ", shown.Select(o => Text(Get(o, member))));
+    }
+
+    static object Text(object value)
+    {
+        if (value is IList) return "[" + string.Join(", ", ((IList)value).Cast<object>().Select(Text)) + "]";
         if (value is UILabel) value = ((UILabel)value).text;
         else if (value is UIInput) value = ((UIInput)value).value;
         else if (value is UISprite) value = ((UISprite)value).spriteName;
         else if (value is UIProgressBar) value = ((UIProgressBar)value).value;
         else if (value is Component) value = ((Component)value).gameObject.activeInHierarchy ? "shown" : "hidden";
         else if (value is GameObject) value = ((GameObject)value).activeInHierarchy ? "shown" : "hidden";
-        return target + " = " + value;
+        return value;
     }
 
-    // A collision: the live trigger of that type meets the player's collider.
+    // A collision: the live trigger of that type nearest the player meets the player's collider.
     static string Hit(string typeName)
     {
         string error;
@@ -160,6 +238,7 @@ public static partial class GameHost
         var player = PlayerManager.Instance != null ? PlayerManager.Instance.CurrentPlayerinfo.transform : null;
         var collider = player != null ? player.GetComponent<Collider>() : null;
         if (collider == null) return "no player on the road";
+        trigger = Object.FindObjectsOfType(trigger.GetType()).Cast<MonoBehaviour>().OrderBy(t => Vector3.Distance(t.transform.position, player.position)).First();
         trigger.SendMessage("OnTriggerEnter", collider, SendMessageOptions.DontRequireReceiver);
         Engine.Step(Engine.FrameTime);
         return "hit " + typeName;
@@ -168,11 +247,13 @@ public static partial class GameHost
     // The live component of the type named before the dot.
     static MonoBehaviour Live(string target, out string error)
     {
-        var typeName = target.Split('.')[0];
+        var typeName = target.Split('.')[0].Split('#')[0];
         var type = typeof(Loading).Assembly.GetType(typeName);
         error = null;
         if (type == null) { error = typeName + ": no such type"; return null; }
-        var live = Object.FindObjectOfType(type) as MonoBehaviour;
+        // Type#n: the n-th live one, as show lists them (a list's item)
+        int n = target.Split('.')[0].Contains('#') ? int.Parse(target.Split('.')[0].Split('#')[1]) : 1;
+        var live = Object.FindObjectsOfType(type).Skip(n - 1).FirstOrDefault() as MonoBehaviour;
         if (live == null) error = typeName + ": nothing live";
         return live;
     }

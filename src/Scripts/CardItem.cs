@@ -303,7 +303,7 @@ public class CardItem : MonoBehaviour {
                 LotterySprite.spriteName = "10";
                 LotteryNumLab.text = "+988";
                 lotterItemType = LotteryType.JinBi;
-                lotteryNum = 998;
+                lotteryNum = 988;
                 break;
             case "62":
                 LotterySprite.spriteName = "13";

@@ -37,7 +37,12 @@ public class GameServer
 
     public string UIStyle = "0"; // "0": the regular menus
 
-    public GameServer(string url) { this.url = url; }
+    public GameServer(string url)
+    {
+        this.url = url;
+        AddNotice("公告", "欢迎来到僵尸世界！每天登录都可领取奖励，连续登录七天奖励更丰厚。", "祝您游戏愉快！");
+        AddSystemMail("1", "10", "欢迎新玩家，送上钻石一份！");
+    }
 
     public void Start()
     {
@@ -93,7 +98,7 @@ public class GameServer
         {
             userid = u.Id, name = u.Name, icon = u.Icon, score = u.MaxScore, gr_position = ranked.IndexOf(u) + 1,
             isvip = u.IsVip, province = "",
-            sendHPstatus = me.HeartSent.TryGetValue(u.Id, out sent) && sent == DateTime.Today ? "1" : "0"
+            sendHPstatus = !me.Friends.Contains(u.Id) ? "0" : me.HeartSent.TryGetValue(u.Id, out sent) && sent == DateTime.Today ? "1" : "2"
         };
     }
 

@@ -1,5 +1,10 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Net;
 using System.Net.Sockets;
@@ -9,6 +14,7 @@ using UnityEngine;
 static class TestGame
 {
     static GameServer server;
+    static string serverUrl;
 
     public static void Boot()
     {
@@ -16,17 +22,57 @@ static class TestGame
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            Network.ServerUrl = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            serverUrl = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
             probe.Stop();
-            server = new GameServer(Network.ServerUrl);
+            server = new GameServer(serverUrl);
             server.Start();
-            Application.persistentDataPath = Directory.CreateTempSubdirectory("zombie-racing").FullName;
         }
-        Engine.Reset();
         PlayerPrefs.DeleteAll();
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("zombie-racing").FullName;
+        Relaunch();
+    }
+
+    // The game started again on the same phone: a new process, with what the phone keeps (PlayerPrefs, files).
+    public static void Relaunch()
+    {
+        Engine.Reset();
+        NewProcess();
+        Network.ServerUrl = serverUrl;
         Debug.ExceptionCount = 0;
-        Loading.LoadedShowFinished = false;
         GameHost.Boot();
+    }
+
+    // The game's statics as the process started with them, taken before any test runs.
+    static readonly List<Tuple<FieldInfo, object, object[]>> initial = new List<Tuple<FieldInfo, object, object[]>>();
+
+    [ModuleInitializer]
+    internal static void TakeInitialStatics()
+    {
+        foreach (var type in typeof(Loading).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral))
+            {
+                var value = f.GetValue(null);
+                var items = value is IDictionary ? ((IDictionary)value).Cast<DictionaryEntry>().Cast<object>().ToArray() : value is IEnumerable && !(value is string) ? ((IEnumerable)value).Cast<object>().ToArray() : null;
+                initial.Add(Tuple.Create(f, value, items));
+            }
+        }
+    }
+
+    // The game's statics as a new process has them.
+    static void NewProcess()
+    {
+        foreach (var s in initial)
+        {
+            var dictionary = s.Item2 as IDictionary;
+            var array = s.Item2 as Array;
+            var list = s.Item2 as IList;
+            if (dictionary != null) { dictionary.Clear(); foreach (DictionaryEntry e in s.Item3) dictionary.Add(e.Key, e.Value); }
+            else if (array != null) Array.Copy(s.Item3, array, s.Item3.Length);
+            else if (list != null) { list.Clear(); foreach (var item in s.Item3) list.Add(item); }
+            if (!s.Item1.IsInitOnly) s.Item1.SetValue(null, s.Item2);
+        }
     }
 
     // Steps the loop until the condition holds, giving the server's replies real time to arrive (at most 10 s).

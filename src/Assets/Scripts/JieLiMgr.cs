@@ -126,6 +126,7 @@ public class JieLiMgr : MonoBehaviour {
 
     void StartTimeCnt()
     {
+        StartCoroutine("JieliCdCnt");
     }
 
     void CloseWithJieli()

@@ -25,6 +25,7 @@ public class MapSelect : MonoBehaviour
 	void Start()
 	{
 		Instance = this;
+		UnlockScene(1);
 		TutorialSceneObj.SetActive(false);
 	}
 	public void EnableMapSelect()
@@ -113,7 +114,7 @@ public class MapSelect : MonoBehaviour
 	}
 	private bool CheckUnlockTerm(int Id)
 	{
-		string PreKey="Scene"+(Id+1).ToString()+"Lock";
+		string PreKey="Scene"+Id.ToString()+"Lock";
 		int a=SPPrefs.GetInt(PreKey,0);
 		if(a==0)
 		{
@@ -309,7 +310,7 @@ public class MapSelect : MonoBehaviour
 	#region UnlockScene
 	public void UnlockScene(int Id)
 	{
-		string PreKey="Scene"+Id.ToString()+"Lock";
+		string PreKey="Scene"+(Id-1).ToString()+"Lock";
 		SPPrefs.SetInt(PreKey,1);
 		string PreStarkey=Id.ToString() + "_1_State";
 		SPPrefs.SetInt(PreStarkey,1);

@@ -377,7 +377,7 @@ public class RolePetDataMgr :MonoBehaviour{
             if (isCanBuy)
             {
                 RoleUpgradePetDataMgr.Instance.CurrentRoleBuyNo = 3;
-                RoleUpgradePetDataMgr.Instance.RoleBuySure();
+                RoleUpgradePetDataMgr.Instance.RoleBuySureSucceed();
                 MainMenuButtonEventMgr.Instance.RefreshGoldJewelStaminaNo();
                 PlayerDataMgr.TotalBuyRole ++;
             }

@@ -297,11 +297,11 @@ public class ShopData : MonoBehaviour
     }
     private void initShopData()
     {
-        if(!IsInitShopData)
+        if(!SPPrefs.HasKey("Gold"))
         {
             SPPrefs.SetInt("Gold", 1000);
             SPPrefs.SetInt("Jewel", 100);
-            SPPrefs.SetInt("Stamina", 5);
+            SPPrefs.SetInt("PlayerHearts", 5);
         }
     }
 }

@@ -18,7 +18,7 @@ public class PlayerLevelMgr : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
-	
+		LoadJson();
 	}
 
     public int GetCurrentPlayerLevel()

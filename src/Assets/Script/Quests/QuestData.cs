@@ -12,8 +12,7 @@ public class QuestData : MonoBehaviour
     public bool isWeeklyQuestDone;
     public bool isWeeklyRewarded;
 
-    [SerializeField]
-    private RegularQuest Regular;
+    public RegularQuest Regular;
     [SerializeField]
     private WeeklyQuest Weekly;
 

@@ -14,8 +14,7 @@ public class TaskUIMgr : MonoBehaviour
     private UIGrid QuestGrid;
     [SerializeField]
     private UILabel QuestItem;//一条任务的模板
-    [SerializeField]
-    private RegularQuest Regular;
+    private RegularQuest Regular { get { return QuestData.instance.Regular; } }
 
     private List<UILabel> tempRegular = new List<UILabel>();
     private List<AData> regularQuests = new List<AData>();
@@ -68,6 +67,20 @@ public class TaskUIMgr : MonoBehaviour
     public void RePosNormalQuest()
     {
         QuestGrid.Reposition();
+    }
+
+    //领取按钮: 三个常规任务都完成了, 领取它们的金币和宝石(领取后换一组)
+    public void GetReward()
+    {
+        int gems = 0, gold = 0;
+        foreach (AData q in regularQuests)
+        {
+            if (q.quest.percentageComplished() < 1) return;
+            if ((RewardType)q.quest.RewardType == RewardType.Gems) gems += q.quest.RewardNum; else gold += q.quest.RewardNum;
+        }
+        if (regularQuests.Count == 0) return;
+        RewardMgr.Instance.ShowDubleReward(gems, gold);
+        RewardMgr.Instance.AddFinishedEvt();
     }
 
     //领取奖励后: 三个常规任务都完成了就各升一级、进度清零, 换一组

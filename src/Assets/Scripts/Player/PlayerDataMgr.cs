@@ -199,6 +199,7 @@ public class PlayerDataMgr : MonoBehaviour
         {
             SPPrefs.SetInt(r + "UseState", r == role ? 1 : 0);
         }
+        PlayerManager.Instance.CurrentPlayer = GetCurrentUseRole();
     }
 
     public Characters GetCurrentUseRole()

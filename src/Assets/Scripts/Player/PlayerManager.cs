@@ -103,7 +103,7 @@ public class PlayerManager : MonoBehaviour
         Application.targetFrameRate = 60;
 
         //改为从存储读取
-        CurrentPlayer = (Characters) SPPrefs.GetInt("currentCharacter", 1);
+        CurrentPlayer = PlayerDataMgr.Instance.GetCurrentUseRole();
 
         if (Players.Length > 0)
         {

@@ -88,7 +88,7 @@ public class BearMgr : MonoBehaviour
                 PlayerDataMgr.Instance.AddSingleData(Datatype.Gold, GotCoin);
                 break;
             case BearType.Health:
-                int GotHP = Random.Range(-20, -50);
+                int GotHP = Random.Range(-50, -20);
                 UIMgr.Instance.ShowZombieDamage(transform.position + new Vector3(0, 5, 0), GotHP, false);
                 PlayerHPMgr.Instance.AddHp(-GotHP);
                 NtfMgr.Instance.ShowNtf("恭喜您随机获得" + (-GotHP).ToString() + "点体力", NtfSize.min, 2, NtfLabelColorType.OutLine);

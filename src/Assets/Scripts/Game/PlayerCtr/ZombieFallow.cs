@@ -5,7 +5,7 @@ public class ZombieFallow : MonoBehaviour
 {
     Transform Target;
     bool _IsClose;
-    public Transform[] AnimPt = new Transform[12];
+    public Transform[] AnimPt = new Transform[20];
     void Awake()
     {
 

@@ -112,7 +112,7 @@ public class TutorialMgr : MonoBehaviour
             SPPrefs.SetInt("IsFirstTimeIn", 0);
             SPPrefs.SetInt("IsFirstUpgrade", 0);
             SPPrefs.SetInt("InfinitPlay", 0);
-            PlayerPrefs.SetString("IsBuyNewerBigGift", "0");
+            SPPrefs.SetString("IsBuyNewerBigGift", "0");
             Vector3 LpV = UIntfRoot.transform.localPosition;
             LpV.x = 465.5f;
             UIntfRoot.transform.localPosition = LpV;

@@ -66,7 +66,7 @@ public class ReviveMgr : MonoBehaviour
     void StartTimeCnt()
     {
         GameManger._CurrentGameState = GameState.GameRevive;
-        ReviveBuyBtn.enabled = true;
+        StartCoroutine("ReviveCdCnt");
     }
     IEnumerator ReviveCdCnt()
     {

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+// The boss gate NpcLoadMgrMD lays on the road once a biome's distance is run (BossMgr.Bosstrigger): the player passing it brings the boss on.
+public class BossTrigger : MonoBehaviour
+{
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.layer != GameLayer.PlayerLayer || CellSceneMgr.BossTrans != 0)
+            return;
+        CellSceneMgr.BossTrans = 1;
+        BossMgr.Instance.ShowBoss();
+    }
+}
