@@ -207,10 +207,14 @@ public static partial class GameHost
         new object[] { "LoadPfb/UI/GridItem/ReviveItem", typeof(ReviveTerm) },
     };
 
-    // Inspector values of the prefabs: the prefab, its component, the field, and the value: the path of a
-    // prefab of Loaded (the field holds that prefab), the number of blank entries of a list the code indexes,
-    // or component types: one entry carrying each for a list, else one child carrying them all (inactive
-    // where a fifth value says false: a panel the game opens).
+    // Inspector values of the prefabs: where (a prefab's path, or "path:child/child" for an object inside it,
+    // made where missing), the component (on that object or a parent; added where there is none; GameObject
+    // for the object itself), the field ("field.member" for a member of what it holds), and the value:
+    // - an address as above: the field holds that prefab or object (or its component of the field's type);
+    // - a number for a list or array: that many blank entries; an address list: those objects;
+    // - component types: for a list one entry carrying each, else one child carrying them all (inactive
+    //   where a fifth value says false: a panel the game opens);
+    // - anything else: the plain value itself (a number, an enum, a name, a position, active state).
     public static readonly object[][] Inspector =
     {
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossRobot", "RobotMgr" },
