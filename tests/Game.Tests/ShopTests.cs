@@ -157,6 +157,8 @@ public class ShopTests : IDisposable
         TestGame.Boot();
         Click("MainMenuButtonEventMgr.OpenSetting Setting.MusicButtonControl Setting.EffectButtonControl Setting.Quit");
         Assert.True(SoundManager.Instance.MusicSource.mute && SoundManager.Instance.EffectSource.mute);
+        SoundManager.Instance.PlayOneShot(EffectMusicType.Coins);
+        Assert.False(SoundManager.Instance.EffectSource.isPlaying || SoundManager.Instance.MusicSource.isPlaying);
 
         TestGame.Relaunch();
         Assert.Equal("shown", Show("Setting.MusicOffObj"));
