@@ -25,6 +25,7 @@ public static partial class GameHost
     static string BossRoad(SceneType scene, int n) { return "Roads/" + scene + "/Boss" + n; }
     static readonly SceneType[] BossBiomes = Biomes.Take(4).ToArray();
     const string Junction = "Roads/FOREST/T_Cross";
+    static readonly int[] Missiles = { 0, 1, 2, 3 }; // the missiles along a boss road, met to fire at the boss
 
     // A road cell: one waypoint at its start, its end marker, the trigger laying the next cell, the grid NpcLoadMgrMD fills.
     static object[][] Cell(string road, SceneType scene)
@@ -87,6 +88,8 @@ public static partial class GameHost
         new object[] { "Bosses/Plane:Plane", typeof(PlaneMgr), typeof(Animation) },
         new object[] { "Bosses/Barrel", typeof(Barrel), typeof(DestorySelf) },
         new object[] { "Bosses/Coin", typeof(JBTrigger) },
+        new object[] { "Effects/KulouRun", typeof(Animation), typeof(ParticalColor) },
+        new object[] { "Effects/KulouDie", typeof(Animation) },
         new object[] { "LoadPfb/UI/PropHint:PropRoot", typeof(TweenAlpha) },
         new object[] { "LoadPfb/MagNet", typeof(Magnet), typeof(SphereCollider) },
         new object[] { "LoadPfb/MagNet:Inside", typeof(InSideMagenet), typeof(SphereCollider) },
@@ -118,9 +121,11 @@ public static partial class GameHost
     {
         new object[] { BossRoad(b, n), typeof(TileMarker), typeof(NpcLoadMgrMD) },
         new object[] { BossRoad(b, n) + ":CellTrigger", typeof(CellTrigger) },
-        new object[] { BossRoad(b, n) + ":Missile", typeof(AttackMissle) },
-        new object[] { BossRoad(b, n) + ":Missile/MissleObj/Head", typeof(MeshRenderer) },
-    })))
+    }.Concat(Missiles.SelectMany(m => new[]
+    {
+        new object[] { BossRoad(b, n) + ":Missile" + m, typeof(AttackMissle) },
+        new object[] { BossRoad(b, n) + ":Missile" + m + "/MissleObj/Head", typeof(MeshRenderer) },
+    })))))
     .ToArray();
 
     public static readonly object[][] RunInspector = new[]
@@ -171,7 +176,15 @@ public static partial class GameHost
         new object[] { "LoadPfb/AIMgr", typeof(AIMgr), ai.Item1, new[] { ai.Item2 } },
         new object[] { "LoadPfb/AIMgr", typeof(AIMgr), ai.Item1 + ".enabled", false },
     }))
-    .Concat(new[] { new object[] { "LoadPfb/AIMgr", typeof(AIMgr), "MultiBodyAI.tempTurtle", new GameObject[8] } })
+    .Concat(new[]
+    {
+        new object[] { "LoadPfb/AIMgr", typeof(AIMgr), "DeathRunAI.KulouRunObj", "Effects/KulouRun" },
+        new object[] { "LoadPfb/AIMgr", typeof(AIMgr), "DeathRunAI.KulouDieObj", "Effects/KulouDie" },
+        new object[] { "LoadPfb/AIMgr", typeof(AIMgr), "MultiBodyAI.tempTurtle", Enumerable.Repeat(typeof(PostionFallow), 8).ToArray() },
+        new object[] { "LoadPfb/AIMgr", typeof(AIMgr), "EnablePorkAI", new[] { typeof(Meat) } },
+        new object[] { "LoadPfb/AIMgr", typeof(AIMgr), "EnablePorkAI.enabled", false },
+        new object[] { "LoadPfb/AIMgr", typeof(AIMgr), "EnablePorkAI._LocalMeatType", MeatType.BakePork },
+    })
     .Concat(Roles.SelectMany(r => new[]
     {
         new object[] { "Players/" + r, typeof(PlayerInfo), "Id", (int)r },
@@ -196,6 +209,10 @@ public static partial class GameHost
         new object[] { Road(b, id) + ":Shoes/Pick", typeof(ProperTyTrigger), "type", ProperType.Shoes },
     }))))
     .Concat(BossBiomes.SelectMany(b => new[] { 1, 2 }.SelectMany(n => Cell(BossRoad(b, n), b)
-        .Concat(new[] { new object[] { BossRoad(b, n) + ":Missile", typeof(AttackMissle), "CoinObj", "Bosses/Coin" } }))))
+        .Concat(Missiles.SelectMany(m => new[]
+        {
+            new object[] { BossRoad(b, n) + ":Missile" + m, typeof(AttackMissle), "CoinObj", "Bosses/Coin" },
+            new object[] { BossRoad(b, n) + ":Missile" + m, typeof(Transform), "localPosition", new Vector3(0, 0, RoadLength * m / Missiles.Length) },
+        })))))
     .ToArray();
 }
