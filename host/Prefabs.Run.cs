@@ -88,6 +88,12 @@ public static partial class GameHost
         new object[] { "Bosses/Plane:Plane", typeof(PlaneMgr), typeof(Animation) },
         new object[] { "Bosses/Barrel", typeof(Barrel), typeof(DestorySelf) },
         new object[] { "Bosses/Coin", typeof(JBTrigger) },
+        new object[] { "Bosses/ZombieBomb", typeof(ZombieBomb) },
+        new object[] { "RobotMgr:Laser3Obj", typeof(Animation) },
+        new object[] { "Bosses/Ironman", typeof(Ironman) },
+        new object[] { "Bosses/Ironman:Body", typeof(SkinnedMeshRenderer) },
+        new object[] { "Bosses/SmallMissle", typeof(Missile), typeof(SmallMissle), typeof(Rigidbody) },
+        new object[] { "Bosses/SmallMissle:MissleObj", typeof(Animation) },
         new object[] { "Effects/KulouRun", typeof(Animation), typeof(ParticalColor) },
         new object[] { "Effects/KulouDie", typeof(Animation) },
         new object[] { "LoadPfb/UI/PropHint:PropRoot", typeof(TweenAlpha) },
@@ -121,7 +127,7 @@ public static partial class GameHost
     {
         new object[] { BossRoad(b, n), typeof(TileMarker), typeof(NpcLoadMgrMD) },
         new object[] { BossRoad(b, n) + ":CellTrigger", typeof(CellTrigger) },
-    }.Concat(Missiles.SelectMany(m => new[]
+    }.Concat(Missiles.SelectMany(m => b == SceneType.RESIDENTIAL ? new[] { new object[] { BossRoad(b, n) + ":Missile" + m, typeof(ZombieBombTrg) } } : new[]
     {
         new object[] { BossRoad(b, n) + ":Missile" + m, typeof(AttackMissle) },
         new object[] { BossRoad(b, n) + ":Missile" + m + "/MissleObj/Head", typeof(MeshRenderer) },
@@ -138,14 +144,14 @@ public static partial class GameHost
         new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "mRoadObjs", Biomes.Select(b => "LoadPfb/CellMgr:" + b).ToArray() },
         new object[] { "Roads/Start", typeof(TileMarker), "waypoints", 1 },
         new object[] { "Roads/Start:endMarker1", typeof(Transform), "localPosition", new Vector3(0, 0, RoadLength) },
-        // the junction: a wall ahead, and a branch to each side with its own trigger
+        // the junction: a wall ahead, and a branch to each side with its own trigger halfway along
         new object[] { Junction, typeof(TileMarker), "waypoints", 1 },
         new object[] { Junction, typeof(TileMarker), "LchildWaypoint", new[] { Junction + ":L" } },
         new object[] { Junction, typeof(TileMarker), "RchildWaypoint", new[] { Junction + ":R" } },
         new object[] { Junction + ":L", typeof(CellTrigger), "_LocalCellType", LcellType.LeftChild },
         new object[] { Junction + ":R", typeof(CellTrigger), "_LocalCellType", LcellType.RightChild },
-        new object[] { Junction + ":L", typeof(Transform), "localPosition", new Vector3(-RoadLength / 2, 0, RoadLength / 2) },
-        new object[] { Junction + ":R", typeof(Transform), "localPosition", new Vector3(RoadLength / 2, 0, RoadLength / 2) },
+        new object[] { Junction + ":L", typeof(Transform), "localPosition", new Vector3(-RoadLength / 4, 0, RoadLength / 2) },
+        new object[] { Junction + ":R", typeof(Transform), "localPosition", new Vector3(RoadLength / 4, 0, RoadLength / 2) },
         new object[] { Junction + ":endMarker1", typeof(Transform), "localPosition", new Vector3(-RoadLength / 2, 0, RoadLength / 2) },
         new object[] { Junction + ":endMarker1", typeof(Transform), "localEulerAngles", new Vector3(0, -90, 0) },
         new object[] { Junction + ":endMarker2", typeof(Transform), "localPosition", new Vector3(RoadLength / 2, 0, RoadLength / 2) },
@@ -155,6 +161,8 @@ public static partial class GameHost
         new object[] { "LoadPfb/UI/BLLMove:LeftMove", typeof(PlayerSideMove), "_LocalSide", BtnSide.Left },
         new object[] { "LoadPfb/UI/HPAndRMove:RightMove", typeof(PlayerSideMove), "_LocalSide", BtnSide.Right },
         new object[] { "LoadPfb/UI/GameOver:RootTw", typeof(GameObject), "active", false },
+        new object[] { "LoadPfb/UI/BossHpUI:BossWarning", typeof(GameObject), "active", false },
+        new object[] { "LoadPfb/UI/BossHpUI:BossHP", typeof(GameObject), "active", false },
         new object[] { "Property/Tool_Mubei:Stone", typeof(TweenPosition), "from", new Vector3(0, -5, 0) },
         new object[] { "SpecialEffects/jinbi", typeof(selfdisable), "delayTime", 1f },
         new object[] { "LoadPfb/ZombieDieCntLabel", typeof(DestorySelf), "DelayTime", 1f },
@@ -164,6 +172,11 @@ public static partial class GameHost
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "Bosstrigger", "Bosses/Trigger" },
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossPlane", "Bosses/Plane" },
         new object[] { "Bosses/Plane:Plane", typeof(PlaneMgr), "tong", "Bosses/Barrel" },
+        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "ZombieBombObj", "Bosses/ZombieBomb" },
+        new object[] { "RobotMgr", typeof(Animation), "enabled", true },
+        new object[] { "IronManMgr", typeof(IronManMgr), "IronManObj", "Bosses/Ironman" },
+        new object[] { "IronManMgr", typeof(IronManMgr), "IronManPos", 3 },
+        new object[] { "Bosses/Ironman", typeof(Ironman), "SmallMissleobj", "Bosses/SmallMissle" },
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossGiveHObj", "Property/" + PropType.Tool_Drumstick },
         new object[] { "Bosses/Barrel", typeof(DestorySelf), "DelayTime", 2f },
         new object[] { Power + ":PowerRoot", typeof(PowerUIMove), "skillItemList", HudTools.Select(t => typeof(SkillItem)).ToArray() },
@@ -211,7 +224,7 @@ public static partial class GameHost
     .Concat(BossBiomes.SelectMany(b => new[] { 1, 2 }.SelectMany(n => Cell(BossRoad(b, n), b)
         .Concat(Missiles.SelectMany(m => new[]
         {
-            new object[] { BossRoad(b, n) + ":Missile" + m, typeof(AttackMissle), "CoinObj", "Bosses/Coin" },
+            new object[] { BossRoad(b, n) + ":Missile" + m, b == SceneType.RESIDENTIAL ? typeof(ZombieBombTrg) : typeof(AttackMissle), "CoinObj", "Bosses/Coin" },
             new object[] { BossRoad(b, n) + ":Missile" + m, typeof(Transform), "localPosition", new Vector3(0, 0, RoadLength * m / Missiles.Length) },
         })))))
     .ToArray();

@@ -388,7 +388,6 @@ public class GameOver : MonoBehaviour
           UpdateHighScore();
           RootTw.onFinished.Clear();
           RootTw.PlayForward();
-          InitPostData();
 
 
     }
