@@ -22,13 +22,13 @@ public static partial class GameHost
             ((GameObject)Resources.Load("LoadPfb/UI/" + types[0].Name)).SetActive(false);
         }
 
-        var loaded = Loaded.Concat(StartLoaded).Concat(MenusLoaded).Concat(RolesLoaded).Concat(ShopLoaded).Concat(SocialLoaded).Concat(RunLoaded).ToArray();
+        var loaded = Loaded.Concat(StartLoaded).Concat(MenusLoaded).Concat(RolesLoaded).Concat(ShopLoaded).Concat(SocialLoaded).Concat(RunLoaded).Concat(BossesLoaded).Concat(StageLoaded).ToArray();
         foreach (var prefab in loaded.Where(p => !((string)p[0]).Contains(":")))
             Resources.RegisterPrefab((string)prefab[0], prefab.Skip(1).Cast<System.Type>().ToArray());
         // "prefab:child/path": a child inside a prefab, carrying the components given
         foreach (var prefab in loaded.Where(p => ((string)p[0]).Contains(":")))
             foreach (var t in prefab.Skip(1).Cast<System.Type>()) At((string)prefab[0]).AddComponent(t);
-        foreach (var value in Inspector.Concat(StartInspector).Concat(MenusInspector).Concat(RolesInspector).Concat(ShopInspector).Concat(SocialInspector).Concat(RunInspector))
+        foreach (var value in Inspector.Concat(StartInspector).Concat(MenusInspector).Concat(RolesInspector).Concat(ShopInspector).Concat(SocialInspector).Concat(RunInspector).Concat(BossesInspector).Concat(StageInspector))
             SetInspector((string)value[0], (Type)value[1], (string)value[2], value[3], value.Length < 5 || (bool)value[4]);
 
         var camera = new GameObject("Main Camera", typeof(Camera));

@@ -18,14 +18,11 @@ public static partial class GameHost
     };
 
     // The road cells CellMgr lays, per SceneType (CellMgr:<scene> holds its RoadObj): "Roads/<scene>/Straight<id>" (stage roads
-    // by RoadInfo.Id; a cave's first two join two biomes), "Roads/<scene>/Boss<n>" while a boss is on; a junction in the forest.
+    // by RoadInfo.Id; a cave's first two join two biomes), the boss roads (Prefabs.Bosses.cs) while a boss is on; a junction in the forest.
     static readonly SceneType[] Biomes = { SceneType.FOREST, SceneType.RESIDENTIAL, SceneType.MOUNT, SceneType.Iceland, SceneType.CAVE };
     static readonly int[] RoadIds = { 1, 2, 3 };
     static string Road(SceneType scene, int id) { return "Roads/" + scene + "/Straight" + id; }
-    static string BossRoad(SceneType scene, int n) { return "Roads/" + scene + "/Boss" + n; }
-    static readonly SceneType[] BossBiomes = Biomes.Take(4).ToArray();
     const string Junction = "Roads/FOREST/T_Cross";
-    static readonly int[] Missiles = { 0, 1, 2, 3 }; // the missiles along a boss road, met to fire at the boss
 
     // A road cell: one waypoint at its start, its end marker, the trigger laying the next cell, the grid NpcLoadMgrMD fills.
     static object[][] Cell(string road, SceneType scene)
@@ -83,17 +80,6 @@ public static partial class GameHost
         new object[] { "NPC/" + (int)NPCType.Faller },
         new object[] { "NPC/" + (int)NPCType.Faller + ":Body", typeof(Obs) },
         new object[] { "NPC/" + (int)NPCType.Trap, typeof(TaoHarm) },
-        new object[] { "Bosses/Trigger", typeof(BossTrigger) },
-        new object[] { "Bosses/Plane" },
-        new object[] { "Bosses/Plane:Plane", typeof(PlaneMgr), typeof(Animation) },
-        new object[] { "Bosses/Barrel", typeof(Barrel), typeof(DestorySelf) },
-        new object[] { "Bosses/Coin", typeof(JBTrigger) },
-        new object[] { "Bosses/ZombieBomb", typeof(ZombieBomb) },
-        new object[] { "RobotMgr:Laser3Obj", typeof(Animation) },
-        new object[] { "Bosses/Ironman", typeof(Ironman) },
-        new object[] { "Bosses/Ironman:Body", typeof(SkinnedMeshRenderer) },
-        new object[] { "Bosses/SmallMissle", typeof(Missile), typeof(SmallMissle), typeof(Rigidbody) },
-        new object[] { "Bosses/SmallMissle:MissleObj", typeof(Animation) },
         new object[] { "Effects/KulouRun", typeof(Animation), typeof(ParticalColor) },
         new object[] { "Effects/KulouDie", typeof(Animation) },
         new object[] { "LoadPfb/UI/PropHint:PropRoot", typeof(TweenAlpha) },
@@ -123,15 +109,6 @@ public static partial class GameHost
         new object[] { Road(b, id) + ":Shield", typeof(ProperTyTrigger) },
         new object[] { Road(b, id) + ":Shoes/Pick", typeof(ProperTyTrigger) },
     })))
-    .Concat(BossBiomes.SelectMany(b => new[] { 1, 2 }.SelectMany(n => new[]
-    {
-        new object[] { BossRoad(b, n), typeof(TileMarker), typeof(NpcLoadMgrMD) },
-        new object[] { BossRoad(b, n) + ":CellTrigger", typeof(CellTrigger) },
-    }.Concat(Missiles.SelectMany(m => b == SceneType.RESIDENTIAL ? new[] { new object[] { BossRoad(b, n) + ":Missile" + m, typeof(ZombieBombTrg) } } : new[]
-    {
-        new object[] { BossRoad(b, n) + ":Missile" + m, typeof(AttackMissle) },
-        new object[] { BossRoad(b, n) + ":Missile" + m + "/MissleObj/Head", typeof(MeshRenderer) },
-    })))))
     .ToArray();
 
     public static readonly object[][] RunInspector = new[]
@@ -169,16 +146,6 @@ public static partial class GameHost
         new object[] { "LoadPfb/ZombieDieCntLabelRed", typeof(DestorySelf), "DelayTime", 1f },
         new object[] { "LoadPfb/BearMgr", typeof(BearMgr), "OriBear", "Bear" },
         new object[] { "NPC/" + (int)NPCType.Faller + ":Body", typeof(Obs), "LocalType", ObsType.BingZhui },
-        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "Bosstrigger", "Bosses/Trigger" },
-        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossPlane", "Bosses/Plane" },
-        new object[] { "Bosses/Plane:Plane", typeof(PlaneMgr), "tong", "Bosses/Barrel" },
-        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "ZombieBombObj", "Bosses/ZombieBomb" },
-        new object[] { "RobotMgr", typeof(Animation), "enabled", true },
-        new object[] { "IronManMgr", typeof(IronManMgr), "IronManObj", "Bosses/Ironman" },
-        new object[] { "IronManMgr", typeof(IronManMgr), "IronManPos", 3 },
-        new object[] { "Bosses/Ironman", typeof(Ironman), "SmallMissleobj", "Bosses/SmallMissle" },
-        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossGiveHObj", "Property/" + PropType.Tool_Drumstick },
-        new object[] { "Bosses/Barrel", typeof(DestorySelf), "DelayTime", 2f },
         new object[] { Power + ":PowerRoot", typeof(PowerUIMove), "skillItemList", HudTools.Select(t => typeof(SkillItem)).ToArray() },
     }
     .Concat(HudTools.Select((t, i) => new object[] { Power + ":PowerRoot/skillItemList" + i, typeof(SkillItem), "skillType", t }))
@@ -221,11 +188,5 @@ public static partial class GameHost
         new object[] { Road(b, id) + ":Shield", typeof(ProperTyTrigger), "type", ProperType.Dun },
         new object[] { Road(b, id) + ":Shoes/Pick", typeof(ProperTyTrigger), "type", ProperType.Shoes },
     }))))
-    .Concat(BossBiomes.SelectMany(b => new[] { 1, 2 }.SelectMany(n => Cell(BossRoad(b, n), b)
-        .Concat(Missiles.SelectMany(m => new[]
-        {
-            new object[] { BossRoad(b, n) + ":Missile" + m, b == SceneType.RESIDENTIAL ? typeof(ZombieBombTrg) : typeof(AttackMissle), "CoinObj", "Bosses/Coin" },
-            new object[] { BossRoad(b, n) + ":Missile" + m, typeof(Transform), "localPosition", new Vector3(0, 0, RoadLength * m / Missiles.Length) },
-        })))))
     .ToArray();
 }

@@ -7,7 +7,7 @@ public class RunTests
 {
     // Skip the tutorial, then the endless mode's three steps: ranks, tools, start; the count-down ends after about 8 s.
     // (buying first, on the tools screen, the tools whose buttons are named)
-    static void StartEndlessRun(params string[] tools)
+    internal static void StartEndlessRun(params string[] tools)
     {
         TestGame.Boot();
         TutorialMgr.Instance.SkipTutorial();
@@ -22,13 +22,13 @@ public class RunTests
         Engine.Step(9f);
     }
 
-    static void Hit(string trigger) { Assert.Equal("hit " + trigger, GameHost.Execute("hit " + trigger)); }
+    internal static void Hit(string trigger) { Assert.Equal("hit " + trigger, GameHost.Execute("hit " + trigger)); }
 
-    static Transform Player { get { return PlayerManager.Instance.CurrentPlayerinfo.transform; } }
+    internal static Transform Player { get { return PlayerManager.Instance.CurrentPlayerinfo.transform; } }
 
     // The game runs on a while as a player keeps running: the road laid last is entered when the player reaches it (its
     // trigger meets the player; at a junction the player takes the right), and the meat button is pressed when HP runs low.
-    static void Play(float seconds)
+    internal static void Play(float seconds)
     {
         for (float t = 0; t < seconds; t += 0.2f)
         {
@@ -47,21 +47,21 @@ public class RunTests
     }
 
     // The player runs on until the road laid last is entered.
-    static void EnterNewestRoad()
+    internal static void EnterNewestRoad()
     {
         var last = Object.FindObjectsOfType<CellTrigger>().Last();
         for (int i = 0; i < 100 && Object.FindObjectsOfType<CellTrigger>().Last() == last; i++) Play(0.2f);
     }
 
     // The player enters road after road (at most sixty) until the condition holds.
-    static void EnterRoadsUntil(System.Func<bool> condition)
+    internal static void EnterRoadsUntil(System.Func<bool> condition)
     {
         for (int i = 0; i < 60 && !condition(); i++) EnterNewestRoad();
         Assert.True(condition());
     }
 
     // Runs the game second by second until the condition holds (at most two minutes).
-    static bool RunUntil(System.Func<bool> condition)
+    internal static bool RunUntil(System.Func<bool> condition)
     {
         for (int i = 0; i < 120 && !condition(); i++) Engine.Step(1f);
         return condition();
@@ -237,7 +237,7 @@ public class RunTests
     }
 
     // Runs on, infecting the people and taking the zombies met on each road, until the condition holds.
-    static void RunInfectingUntil(System.Func<bool> condition)
+    internal static void RunInfectingUntil(System.Func<bool> condition)
     {
         for (int i = 0; i < 200 && !condition() && GameManger._CurrentGameState == GameState.GameRunning; i++)
         {
