@@ -333,9 +333,13 @@ public class RunTests
         Assert.True(RunUntil(() => GameManger._CurrentGameState == GameState.GameRevive));
         Assert.True(RunUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
         Assert.Equal(0, PlayerDataMgr.Instance.GetPurchasedPropNum(ToolsInshopType.Rebon));
+        // a tombstone marks where the player fell, gone 12 s later
+        var stone = GameManger.Instance.TempMubei;
+        Assert.True(stone != null);
         float dis = PlayerDataMgr.SingleDistance;
         Engine.Step(15f);
         Assert.True(PlayerDataMgr.SingleDistance > dis);
+        Assert.True(stone == null);
         Assert.Equal(0, Debug.ExceptionCount);
     }
 
