@@ -18,7 +18,13 @@ public static partial class GameHost
         new object[] { "Bosses/Barrel", typeof(Barrel), typeof(DestorySelf) },
         new object[] { "Bosses/Coin", typeof(JBTrigger) },
         new object[] { "Bosses/ZombieBomb", typeof(ZombieBomb) },
-        new object[] { "RobotMgr:Laser3Obj", typeof(Animation) },
+        new object[] { "RobotMgr:LaserObj", typeof(LaserTrigger) },
+        new object[] { "RobotMgr:Laser3Obj", typeof(Animation), typeof(LaserTrigger) },
+        new object[] { "Bosses/Missile", typeof(Missile), typeof(Rigidbody) },
+        new object[] { "Bosses/Missile:MissleObj", typeof(Animation) },
+        new object[] { "Bosses/IronLaser", typeof(LaserTrigger), typeof(DestorySelf) },
+        new object[] { "Bosses/Ironman:FistManDamageTrig", typeof(LaserTrigger) },
+        new object[] { "Bosses/TankBullet", typeof(Zidan), typeof(ChangleBullet) },
         new object[] { "Bosses/Ironman", typeof(Ironman) },
         new object[] { "Bosses/Ironman:Body", typeof(SkinnedMeshRenderer) },
         new object[] { "Bosses/SmallMissle", typeof(Missile), typeof(SmallMissle), typeof(Rigidbody) },
@@ -42,12 +48,23 @@ public static partial class GameHost
         new object[] { "Bosses/Plane:Plane", typeof(PlaneMgr), "tong", "Bosses/Barrel" },
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "ZombieBombObj", "Bosses/ZombieBomb" },
         new object[] { "RobotMgr", typeof(Animation), "enabled", true },
+        new object[] { "RobotMgr", typeof(RobotMgr), "MissileObj", "Bosses/Missile" },
+        new object[] { "RobotMgr:LaserObj", typeof(GameObject), "active", false },
+        new object[] { "RobotMgr:Laser3Obj", typeof(GameObject), "active", false },
+        new object[] { "Bosses/Ironman", typeof(Ironman), "LaserFired", "Bosses/IronLaser" },
+        new object[] { "Bosses/Ironman", typeof(Ironman), "MissileFired", "Bosses/Missile" },
+        new object[] { "Bosses/Ironman", typeof(Ironman), "MissileFired2", "Bosses/Missile" },
+        new object[] { "Bosses/Ironman:FistManDamageTrig", typeof(GameObject), "active", false },
+        new object[] { "Bosses/IronLaser", typeof(DestorySelf), "DelayTime", 1f },
+        new object[] { "TankMgr", typeof(TankMgr), "FireObj", "Bosses/TankBullet" },
         new object[] { "IronManMgr", typeof(IronManMgr), "IronManObj", "Bosses/Ironman" },
         new object[] { "IronManMgr", typeof(IronManMgr), "IronManPos", 3 },
         new object[] { "Bosses/Ironman", typeof(Ironman), "SmallMissleobj", "Bosses/SmallMissle" },
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossGiveHObj", "Property/" + PropType.Tool_Drumstick },
         new object[] { "Bosses/Barrel", typeof(DestorySelf), "DelayTime", 2f },
     }
+    // the Ironmen fly in ahead of the player, left, middle or right
+    .Concat(Enumerable.Range(0, 3).Select(i => new object[] { "IronManMgr:IronManPos" + i, typeof(Transform), "localPosition", new Vector3(20 * (i - 1), 20, 150) }))
     .Concat(BossBiomes.SelectMany(b => new[] { 1, 2 }.SelectMany(n => Cell(BossRoad(b, n), b)
         .Concat(Missiles.SelectMany(m => new[]
         {

@@ -118,7 +118,7 @@ public static partial class GameHost
         new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "StartchinaRoad", "Roads/Start" },
         new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "StartDesertRoad", "Roads/Start" },
         new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "StartIcelandRoad", "Roads/Start" },
-        new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "mRoadObjs", Biomes.Select(b => "LoadPfb/CellMgr:" + b).ToArray() },
+        new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "mRoadObjs", Biomes.Select(b => "LoadPfb/CellMgr:" + b).Concat(new[] { TutorialRoads }).ToArray() },
         new object[] { "Roads/Start", typeof(TileMarker), "waypoints", 1 },
         new object[] { "Roads/Start:endMarker1", typeof(Transform), "localPosition", new Vector3(0, 0, RoadLength) },
         // the junction: a wall ahead, and a branch to each side with its own trigger halfway along

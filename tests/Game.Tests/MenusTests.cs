@@ -231,4 +231,23 @@ public class MenusTests
 
         Assert.Equal(5, PlayerDataMgr.PlayerHearts);
     }
+
+    [Fact]
+    public void TheFirstStageRunsTheTutorialRoadsThenTheStagesOwnUntilItsFinishLineShowsTheSuccess()
+    {
+        BootPastTutorial();
+        StartStage();
+        Assert.Equal(SceneType.Tutorial, CellSceneMgr.Instance.mCurrentScene);
+
+        StartTests.PlayTutorialRoads();
+        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        // the stage's roads by id, its forms' people, then the finish line on the first road past its forms
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<RoadInfo>(), r => r.Id == 1);
+        Assert.True(PlayerDataMgr.SingleZombieNum > 0);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<TutorialZhongdian>());
+        Assert.StartsWith("1_1_Star=1&", SPPrefs.GetString("1_1_State_Star"));
+        Assert.Equal(1, SPPrefs.GetInt("1_2_State"));
+        Assert.Equal(GameState.GamePause, GameManger._CurrentGameState);
+        Assert.Equal(0, Debug.ExceptionCount);
+    }
 }

@@ -248,36 +248,12 @@ public class RunTests
         Assert.True(condition(), GameManger._CurrentGameState + " infected " + PlayerDataMgr.SingleZombieNum + " energy " + UILT.Instance.EnergeZombieNum + " hp " + PlayerHPMgr.CurrHp);
     }
 
+    // job 26: the people infected fill the energy bar; full, it fires the role's skill: the plain zombie's is two gems
+    // (the bosses, job 27, are in BossTests)
     [Fact]
-    public void TheForestBossFallsToTheMissilesTheRunGoesOnToTheCityAndTheFullEnergyBarFiresTheRoleSkill()
+    public void TheFullEnergyBarFiresTheRoleSkill()
     {
         StartEndlessRun();
-        RunInfectingUntil(() => Object.FindObjectOfType<BossTrigger>() != null);
-        Assert.True(PlayerDataMgr.SingleDistance >= SceneDis.Scene1Dis);
-        Hit("BossTrigger");
-        Assert.Equal(BossType.Plane, BossMgr.Instance._CurrentBossType);
-        Engine.Step(1f);
-
-        // each boss road carries a missile: met, it flies at the plane
-        int hp = PlaneMgr.Instance.PlaneHp;
-        var fired = new System.Collections.Generic.List<AttackMissle>();
-        for (int i = 0; i < hp; i++)
-        {
-            System.Func<AttackMissle> near = () => Object.FindObjectsOfType<AttackMissle>().Except(fired).FirstOrDefault(m => Vector3.Distance(m.transform.position, Player.position) < 600);
-            RunInfectingUntil(() => near() != null);
-            var missile = near();
-            fired.Add(missile);
-            missile.SendMessage("OnTriggerEnter", Player.GetComponent<Collider>());
-            for (int k = 0; k < 40 && PlaneMgr.Instance != null && PlaneMgr.Instance.PlaneHp > hp - i - 1; k++) Play(0.5f);
-            Assert.True(PlaneMgr.Instance == null || PlaneMgr.Instance.PlaneHp == hp - i - 1, GameManger._CurrentGameState + " hp " + PlayerHPMgr.CurrHp + " d " + Vector3.Distance(missile.transform.position, Player.position) + " m " + (missile == null) + " gems " + PlayerDataMgr.GemsNum);
-            Play(2f);
-        }
-        Engine.Step(1f);
-        Assert.Equal(1, PlayerDataMgr.SingleBoss);
-        Assert.Equal(SceneType.RESIDENTIAL, CellSceneMgr.Instance.mCurrentScene);
-
-        // job 26: the people infected fill the energy bar (not while a boss is on); full, it fires the role's skill:
-        // the plain zombie's is two gems
         RunInfectingUntil(() => PlayerDataMgr.SingleEnergeFull > 0);
         Assert.Equal(2 * PlayerDataMgr.SingleEnergeFull, PlayerDataMgr.SingleGems);
         Assert.Equal(0, Debug.ExceptionCount);

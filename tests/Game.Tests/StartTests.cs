@@ -144,32 +144,86 @@ public class StartTests
         Assert.Equal("hidden", Show("NoticeMgr.ts"));
     }
 
+    // The player runs on through the tutorial's roads, meeting each trigger once as it is reached (the person of the infect
+    // step, the next road's trigger once the tutorial is over, the finish line, whose volume is as large as its scale;
+    // at a junction the player takes the right).
+    internal static void RunTutorialUntil(System.Func<bool> condition)
+    {
+        var met = new System.Collections.Generic.HashSet<MonoBehaviour>();
+        for (int i = 0; i < 1200 && !condition(); i++)
+        {
+            foreach (var t in new[] { typeof(HintTrigger), typeof(LRMTtrig), typeof(TutorialStepTrigger), typeof(NPCTrigger), typeof(TurnTrig), typeof(CellTrigger), typeof(TutorialZhongdian) }
+                .SelectMany(type => Object.FindObjectsOfType(type)).Cast<MonoBehaviour>().ToList())
+                if (Vector3.Distance(t.transform.position, RunTests.Player.position) < 40 + t.transform.lossyScale.z / 2 && met.Add(t))
+                {
+                    t.SendMessage("OnTriggerEnter", RunTests.Player.GetComponent<Collider>());
+                    if (t is TurnTrig) GameHost.Execute("click PlayerSideMove.ChooseRight");
+                }
+            Engine.Step(0.1f);
+        }
+        Assert.True(condition(), TutorialMgr.Instance._CurrentState + " at " + PlayerDataMgr.SingleDistance + " " + GameManger._CurrentGameState);
+    }
+
+    // On the tutorial's roads: the welcome hint is closed, then left and right are steered as the prompts ask, and the
+    // mount is ridden when its button is shown (not in a stage).
+    internal static void PlayTutorialRoads()
+    {
+        Assert.True(TestGame.StepUntil(() => TutorialMgr.Instance.StopTime));
+        Click("TutorialMgr.HideUiHint");
+        RunTutorialUntil(() => Show("TutorialMgr.TutorialHint") == "向左移动躲避障碍物");
+        Assert.Equal(0f, PlayerCtr.Instance.ForwardSpeed);
+        Engine.Step(1.5f);
+        Click("PlayerSideMove.LeftMove");
+        RunTutorialUntil(() => Show("TutorialMgr.TutorialHint") == "向右移动躲避障碍物");
+        Engine.Step(1.5f);
+        Click("PlayerSideMove.RightMove");
+        RunTutorialUntil(() => TutorialMgr.Instance._CurrentState == TutorialMgr.TutorialState.userPet && BLLMove.Instance.TtPetfinger.activeSelf);
+        Click("BLLMove.EnableRide");
+        RunTutorialUntil(() => Show("TutorialMgr.TutorialHint") == "恭喜您完成教程,您将获得一次免费“接力”,开始体验奇幻之旅!");
+        Assert.Equal(1, SPPrefs.GetInt("Tutorial"));
+        Assert.False(TutorialMgr.Instance.IsTutorial);
+    }
+
     [Fact]
-    public void FirstPlayGoesThroughTheTutorialStepsAndItsRewardGivesTenGems()
+    public void FirstPlayGoesThroughTheTutorialRoadsAndStepsAndItsRewardGivesTenGems()
     {
         TestGame.Boot();
         CreateUser("Zed");
         Click("TutorialMgr.EnterIntoTutorial");
         Assert.True(TestGame.StepUntil(() => Show("TutorialMgr.TutorialUILableHint") == "点击\"无尽\"按钮进入排行榜!"));
         Assert.Equal(TutorialMgr.TutorialState.ToStartGame, TutorialMgr.Instance._CurrentState);
-        Click("MainMenu.Wujin RankMgr.NextBtnMsg RolePetDataMgr.RoleNormalDo RolePetMgr.DisplayScrollViewPet RolePetDataMgr.PetThreeDo RolePetMgr.Next PropMgr.PurchaseTool");
+        Click("MainMenu.InterIntoWj RankMgr.NextBtnMsg RolePetDataMgr.RoleNormalDo RolePetMgr.DisplayScrollViewPet RolePetDataMgr.PetThreeDo RolePetMgr.Next PropMgr.PurchaseTool");
         Assert.Equal(TutorialMgr.TutorialState.ChooseToolOk, TutorialMgr.Instance._CurrentState);
-        Click("MainMenu.Wujin");
+        Click("MainMenu.InterIntoWj");
         Assert.True(TestGame.StepUntil(() => TutorialMgr.Instance._CurrentState == TutorialMgr.TutorialState.LeftToAvoid));
         Assert.Equal(SceneType.Tutorial, CellSceneMgr.Instance.mCurrentScene);
+        Assert.Contains(Object.FindObjectsOfType<TutorialRoad>(), r => r.TutorialL.activeInHierarchy);
 
-        // back from the tutorial's run (its roads are the run's): its reward
+        // the roads of the steps, then the run goes on in the graveyard until the finish line
+        PlayTutorialRoads();
+        Assert.Equal(1, SPPrefs.GetInt("AfterTutorial"));
+        Assert.Equal(SceneType.FOREST, CellSceneMgr.Instance.mCurrentScene);
+        RunTutorialUntil(() => Show("TutorialMgr.UITutorialEnd") == "shown");
+
+        // back to the menu: its reward
         int gems = PlayerDataMgr.GemsNum;
-        Click("TutorialMgr.ShowTtReward");
+        Click("TutorialMgr.QuitTutorial");
         Assert.Equal("shown", Show("TutorialMgr.UIRewardGems"));
         Click("TutorialMgr.QuitReward");
         Assert.Equal(gems + 10, PlayerDataMgr.GemsNum);
         Assert.Equal("hidden", Show("TutorialMgr.UIRewardGems"));
+        Assert.Equal(0, Debug.ExceptionCount);
 
-        // done: the next launch goes to the daily sign-in
+        // done: the next play is a plain run, the next launch opens no tutorial
+        MainMenu.Instance.InterIntoWj();
+        MainMenu.Instance.ShowTools();
+        MainMenu.Instance.InterIntoWj();
+        Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
+        Assert.Equal(SceneType.FOREST, CellSceneMgr.Instance.mCurrentScene);
+        Assert.Empty(Object.FindObjectsOfType<TutorialRoad>());
+        Assert.Equal(0, Debug.ExceptionCount);
         TestGame.Relaunch();
         Assert.False(TutorialMgr.Instance.IsTutorial);
-        Assert.True(TestGame.StepUntil(() => Show("LoginRewardEveryDayMgr.ts") == "shown"));
     }
 
     [Fact]

@@ -39,6 +39,7 @@ static class TestGame
         NewProcess();
         Network.ServerUrl = serverUrl;
         Debug.ExceptionCount = 0;
+        UnityEngine.Random.seed = 1; // each test plays the same roads, people and prizes
         GameHost.Boot();
     }
 
