@@ -51,6 +51,12 @@ public class StartTests
         Assert.Equal("ZED", PlayerDataMgr.Instance.UserName);
         Assert.Equal("hidden", Show("UserCreateMgr.ts"));
         Assert.Equal("shown", Show("TutorialMgr.UITutorialStart"));
+
+        // the next launch signs the kept user in: no user screen, no fault
+        TestGame.Relaunch();
+        Engine.Step(5f);
+        Assert.Equal("hidden", Show("UserCreateMgr.ts"));
+        Assert.Equal(0, Debug.ExceptionCount);
     }
 
     [Theory]
