@@ -114,6 +114,7 @@ public static partial class GameHost
     public static readonly object[][] RunInspector = new[]
     {
         new object[] { "LoadPfb/CellMgr:StartPt", typeof(GameObject), "tag", "StartPt" },
+        new object[] { "LoadPfb/PlayerManager", typeof(PlayerManager), "PlayerOriPoint", "LoadPfb/CellMgr:StartPt" },
         new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "StartRoad", "Roads/Start" },
         new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "StartchinaRoad", "Roads/Start" },
         new object[] { "LoadPfb/CellMgr", typeof(CellMgr), "StartDesertRoad", "Roads/Start" },

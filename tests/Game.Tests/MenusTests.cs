@@ -250,4 +250,28 @@ public class MenusTests
         Assert.Equal(GameState.GamePause, GameManger._CurrentGameState);
         Assert.Equal(0, Debug.ExceptionCount);
     }
+
+    [Fact]
+    public void TheNextStageFromTheSuccessScreenStartsAtTheStartLineAndRunsItsRoadsToItsOwnSuccess()
+    {
+        BootPastTutorial();
+        StartStage();
+        StartTests.PlayTutorialRoads();
+        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        string stars = SPPrefs.GetString("1_1_State_Star");
+        ChuangGuanOver.Instance.Next();
+        Assert.True(MiniMapSelect.Instance.RootObj.activeSelf);
+        MiniMapSelect.Instance.Next();
+        RolePetMgr.Instance.Next();
+        PropMgr.Instance.Next();
+        Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
+        Assert.Equal("1-2", SPPrefs.GetString("CurrSelectGq"));
+        Assert.Equal(Vector3.zero, RunTests.Player.position);
+
+        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        Assert.StartsWith("1_2_Star=1&", SPPrefs.GetString("1_2_State_Star"));
+        Assert.Equal(stars, SPPrefs.GetString("1_1_State_Star"));
+        Assert.Equal(1, SPPrefs.GetInt("1_3_State"));
+        Assert.Equal(0, Debug.ExceptionCount);
+    }
 }
