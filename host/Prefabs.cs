@@ -222,7 +222,7 @@ public static partial class GameHost
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossTank", "TankMgr" },
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossIronManMgr", "IronManMgr" },
         new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossRobot", "RobotMgr" },
-        new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossPlane", "PlaneMgr" },
+        new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossPlane", "Bosses/Plane" },
         new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossTank", "TankMgr" },
         new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossIronManMgr", "IronManMgr" },
         new object[] { "LoadPfb/PanelMapHint", typeof(PanelMapHint), "mapSpriteList", 4 },

@@ -170,24 +170,39 @@ public class MenusTests
         PropMgr.Instance.Next();
         Assert.Equal(100, PlayerDataMgr.GoldNum);
 
-        int gems = PlayerDataMgr.GemsNum;
         foreach (var boss in new[] { BossType.Plane, BossType.Robot, BossType.IronMan, BossType.Tank })
         {
             // each boss is fought in the run going on (after the countdown that follows the previous reward)
             Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
             Assert.Equal(boss, ChangleBossMgr.Instance._CurrentBossType);
-            ChangleBossMgr.Instance.EndBoss();
+            if (boss == BossType.Plane)
+            {
+                // the boss gate brings the plane on; the missiles met on the boss roads bring it down
+                RunTests.RunInfectingUntil(() => UnityEngine.Object.FindObjectOfType<BossTrigger>() != null);
+                RunTests.Hit("BossTrigger");
+                Assert.Equal(8, PlaneMgr.Instance.PlaneHp);
+                var fired = new System.Collections.Generic.List<AttackMissle>();
+                for (int i = 0; i < 60 && !ChangelPost.Instance.RootObj.activeSelf; i++)
+                {
+                    var missile = UnityEngine.Object.FindObjectsOfType<AttackMissle>().Except(fired).FirstOrDefault(m => Vector3.Distance(m.transform.position, RunTests.Player.position) < 600);
+                    if (missile != null) { fired.Add(missile); missile.SendMessage("OnTriggerEnter", RunTests.Player.GetComponent<Collider>()); }
+                    RunTests.Play(2f);
+                }
+            }
+            else ChangleBossMgr.Instance.EndBoss();
             Engine.Step(3.5f);
             Assert.True(ChangelPost.Instance.RootObj.activeSelf);
             ChangelPost.Instance.NextBoss();
         }
         Assert.True(TestGame.StepUntil(() => RewardMgr.Instance.Rootobj.activeSelf));
         Assert.Equal("X30", RewardMgr.Instance.GemsReward1.text);
+        int gems = PlayerDataMgr.GemsNum;
         RewardMgr.Instance.LingQu();
 
         Assert.Equal(gems + 30, PlayerDataMgr.GemsNum);
         Assert.Equal(3600, PlayerDataMgr.GoldNum);
         Assert.True(MainMenu.Instance.MainMenuRootObj.activeSelf);
+        Assert.Equal(0, Debug.ExceptionCount);
     }
 
     [Fact]

@@ -181,7 +181,7 @@ public class AttackMissle : MonoBehaviour
         MissleObj.SetActive(false);
         this.gameObject.AddComponent<DestorySelf>().DelayTime = 2f;
 
-        if (MainMenu.Instance._CurrentModel == GameMode.CG)
+        if (MainMenu.Instance._CurrentModel == GameMode.TZ)
         {
             if (GameManger._CurrentGameState == GameState.GameRunning)
             {
