@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static partial class GameHost
 {
-    // "Roads/<scene>/Boss<n>": the roads CellMgr lays while a boss is on, each with missiles met to fire at the boss.
+    // "Roads/<scene>/Boss<n>": the roads CellMgr lays while a boss is on (a stage's boss lays them by RoadInfo.Id 4 and 5), each with missiles met to fire at the boss.
     static string BossRoad(SceneType scene, int n) { return "Roads/" + scene + "/Boss" + n; }
     static SceneType[] BossBiomes { get { return new[] { SceneType.FOREST, SceneType.RESIDENTIAL, SceneType.MOUNT, SceneType.Iceland }; } }
     static int[] Missiles { get { return new[] { 0, 1, 2, 3 }; } }
@@ -32,7 +32,7 @@ public static partial class GameHost
     }
     .Concat(BossBiomes.SelectMany(b => new[] { 1, 2 }.SelectMany(n => new[]
     {
-        new object[] { BossRoad(b, n), typeof(TileMarker), typeof(NpcLoadMgrMD) },
+        new object[] { BossRoad(b, n), typeof(TileMarker), typeof(NpcLoadMgrMD), typeof(RoadInfo) },
         new object[] { BossRoad(b, n) + ":CellTrigger", typeof(CellTrigger) },
     }.Concat(Missiles.SelectMany(m => b == SceneType.RESIDENTIAL ? new[] { new object[] { BossRoad(b, n) + ":Missile" + m, typeof(ZombieBombTrg) } } : new[]
     {
@@ -66,6 +66,7 @@ public static partial class GameHost
     // the Ironmen fly in ahead of the player, left, middle or right
     .Concat(Enumerable.Range(0, 3).Select(i => new object[] { "IronManMgr:IronManPos" + i, typeof(Transform), "localPosition", new Vector3(20 * (i - 1), 20, 150) }))
     .Concat(BossBiomes.SelectMany(b => new[] { 1, 2 }.SelectMany(n => Cell(BossRoad(b, n), b)
+        .Concat(new[] { new object[] { BossRoad(b, n), typeof(RoadInfo), "Id", 3 + n } })
         .Concat(Missiles.SelectMany(m => new[]
         {
             new object[] { BossRoad(b, n) + ":Missile" + m, b == SceneType.RESIDENTIAL ? typeof(ZombieBombTrg) : typeof(AttackMissle), "CoinObj", "Bosses/Coin" },

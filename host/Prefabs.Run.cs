@@ -180,7 +180,8 @@ public static partial class GameHost
     .Concat(Biomes.SelectMany(b => new[]
     {
         new object[] { "LoadPfb/CellMgr:" + b, typeof(RoadObj), "mScene", b },
-        new object[] { "LoadPfb/CellMgr:" + b, typeof(RoadObj), "mRoads", RoadIds.Select(id => Road(b, id)).Concat(b == SceneType.FOREST ? new[] { Junction } : new string[0]).ToArray() },
+        new object[] { "LoadPfb/CellMgr:" + b, typeof(RoadObj), "mRoads", RoadIds.Select(id => Road(b, id)).Concat(b == SceneType.FOREST ? new[] { Junction } : new string[0])
+            .Concat(BossBiomes.Contains(b) ? new[] { BossRoad(b, 1), BossRoad(b, 2) } : new string[0]).ToArray() },
         new object[] { "LoadPfb/CellMgr:" + b, typeof(RoadObj), "mBossRoads", BossBiomes.Contains(b) ? new[] { BossRoad(b, 1), BossRoad(b, 2) } : new string[0] },
     }))
     .Concat(Biomes.SelectMany(b => RoadIds.SelectMany(id => Cell(Road(b, id), b).Concat(new[]

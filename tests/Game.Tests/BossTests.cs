@@ -13,12 +13,21 @@ public class BossTests
         return shown.Contains(" = ") ? int.Parse(shown.Substring(shown.IndexOf(" = ") + 3)) : -1;
     }
 
+    // A trigger on the road ahead of the player, nearer than that: one left behind is never met.
+    static bool Ahead(Component c, float within)
+    {
+        var to = c.transform.position - RunTests.Player.position;
+        return Vector3.Dot(to, RunTests.Player.forward) > 0 && to.magnitude < within;
+    }
+
     // The player passes the boss gate, then meets the missiles on the boss roads one after another until the boss falls;
     // on the way the boss's attack (a live trigger of the type given) meets the player once and takes that much HP.
     static void BeatBoss(BossType boss, string hp, System.Type missile, System.Type attack, int harm)
     {
-        RunTests.RunInfectingUntil(() => Object.FindObjectOfType<BossTrigger>() != null);
-        RunTests.Hit("BossTrigger");
+        // the gate met is one ahead: a gate of the last boss may still lie on a road behind the player
+        System.Func<BossTrigger> gate = () => Object.FindObjectsOfType<BossTrigger>().FirstOrDefault(t => Ahead(t, 1e5f));
+        RunTests.RunInfectingUntil(() => gate() != null);
+        gate().SendMessage("OnTriggerEnter", RunTests.Player.GetComponent<Collider>());
         Assert.Equal(boss, BossMgr.Instance._CurrentBossType);
         int bosses = PlayerDataMgr.SingleBoss;
         var seen = new List<int>();
@@ -34,7 +43,7 @@ public class BossTests
                 hurt = true;
             }
             System.Func<MonoBehaviour> near = () => Object.FindObjectsOfType(missile).Cast<MonoBehaviour>().Except(fired)
-                .FirstOrDefault(m => Vector3.Distance(m.transform.position, RunTests.Player.position) < 600);
+                .FirstOrDefault(m => Ahead(m, 600));
             RunTests.RunInfectingUntil(() => near() != null || PlayerDataMgr.SingleBoss > bosses);
             var met = near();
             if (met == null) break;

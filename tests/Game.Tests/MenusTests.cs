@@ -289,4 +289,45 @@ public class MenusTests
         Assert.Equal(1, SPPrefs.GetInt("1_3_State"));
         Assert.Equal(0, Debug.ExceptionCount);
     }
+
+    [Fact]
+    public void TheCitysBossStageLaysItsBossRoadsWhoseBombsBeatTheRobotBeforeTheFinishLine()
+    {
+        // the city unlocked by the distance run in the graveyard; stage 2-3 open, as clearing stage 2-2 leaves it
+        BootPastTutorial();
+        SPPrefs.SetInt("Scene0Dis", 9000);
+        MapUnlock.Instance.ShowUnlockSceneItem(1);
+        MapUnlock.Instance.UnlockScene();
+        SPPrefs.SetInt("2_3_State", 1);
+        MainMenu.Instance.InterIntoCG();
+        MapSelect.Instance.ShowOutLine2();
+        MapSelect.Instance.EnterIntoMiniMap();
+        GameHost.Execute("click GuanQiaItem#3.ShowSelect");
+        MiniMapSelect.Instance.Next();
+        RolePetMgr.Instance.Next();
+        PropMgr.Instance.Next();
+        Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
+        Assert.Equal("2-3", SPPrefs.GetString("CurrSelectGq"));
+
+        StartTests.RunTutorialUntil(() => UnityEngine.Object.FindObjectOfType<BossTrigger>() != null);
+        RunTests.Hit("BossTrigger");
+        StartTests.RunTutorialUntil(() => UnityEngine.Object.FindObjectOfType<RobotMgr>() != null);
+        Assert.EndsWith(" = 8", GameHost.Execute("show RobotMgr.RobotHp"));
+        // the zombie bombs on the boss roads (ids 4 and 5) are met one after another until the robot falls
+        var met = new System.Collections.Generic.HashSet<ZombieBombTrg>();
+        System.Func<ZombieBombTrg> near = () => UnityEngine.Object.FindObjectsOfType<ZombieBombTrg>()
+            .FirstOrDefault(b => !met.Contains(b) && Vector3.Distance(b.transform.position, RunTests.Player.position) < 100);
+        for (int i = 0; i < 30 && !ChallengeTaskMgr.HasEndTheBoss; i++)
+        {
+            StartTests.RunTutorialUntil(() => near() != null || ChallengeTaskMgr.HasEndTheBoss);
+            var bomb = near();
+            if (bomb != null && met.Add(bomb)) bomb.SendMessage("OnTriggerEnter", RunTests.Player.GetComponent<Collider>());
+        }
+        Assert.True(ChallengeTaskMgr.HasEndTheBoss);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<RoadInfo>(), r => r.Id == 4 || r.Id == 5);
+        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        Assert.Equal("2_3_Star=1&1&1", SPPrefs.GetString("2_3_State_Star"));
+        Assert.Equal(1, SPPrefs.GetInt("2_4_State"));
+        Assert.Equal(0, Debug.ExceptionCount);
+    }
 }
