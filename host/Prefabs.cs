@@ -199,7 +199,6 @@ public static partial class GameHost
     public static readonly object[][] Loaded =
     {
         new object[] { "RobotMgr", typeof(RobotMgr) },
-        new object[] { "PlaneMgr", typeof(PlaneMgr) },
         new object[] { "TankMgr", typeof(TankMgr) },
         new object[] { "IronManMgr", typeof(IronManMgr) },
         new object[] { "LoadPfb/UI/GridItem/RankItem", typeof(RankContentItemMgr) },
@@ -218,7 +217,6 @@ public static partial class GameHost
     public static readonly object[][] Inspector =
     {
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossRobot", "RobotMgr" },
-        new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossPlane", "PlaneMgr" },
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossTank", "TankMgr" },
         new object[] { "LoadPfb/BossMgr", typeof(BossMgr), "BossIronManMgr", "IronManMgr" },
         new object[] { "LoadPfb/ChangleBossMgr", typeof(ChangleBossMgr), "BossRobot", "RobotMgr" },
@@ -261,7 +259,6 @@ public static partial class GameHost
         new object[] { "LoadPfb/UI/RoleUpgradePetDataMgr", typeof(RoleUpgradePetDataMgr), "roleUseTimesLabList", 6 },
         new object[] { "LoadPfb/UI/RoleUpgradePetDataMgr", typeof(RoleUpgradePetDataMgr), "petUseTimesLabList", 3 },
         new object[] { "LoadPfb/UI/AfterLotteryUIPanelMgr", typeof(AfterLotteryUIPanelMgr), "childGO", new[] { typeof(TweenScale), typeof(TweenPosition), typeof(TweenRotation) } },
-        new object[] { "LoadPfb/UI/LotteryMgr", typeof(LotteryMgr), "ts", new[] { typeof(TweenScale), typeof(CardMove) }, false },
         new object[] { "LoadPfb/RankDataMgr", typeof(RankDataMgr), "rankItemMeObj", new[] { typeof(RankItem) } },
     };
 }
