@@ -3,19 +3,12 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 using Object = UnityEngine.Object;
 
 // Jobs 9, 10, 11, 14, 15: roles and mounts, tools before a run, tool upgrades, the lottery, quests.
 public class RolesTests
 {
-    static string Show(string member) { return GameHost.Execute("show " + member).Split(" = ")[1]; }
-
-    static void Click(string handlers)
-    {
-        foreach (var handler in handlers.Split(' ')) Assert.StartsWith("clicked", GameHost.Execute("click " + handler));
-        Engine.Step(0.2f);
-    }
-
     // A player past the tutorial on the main menu.
     static void BootPastTutorial()
     {

@@ -2,19 +2,12 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Jobs 12, 13, 16: the shops, the paid offers through the phone's carrier billing, settings, pause and the back key.
 public class ShopTests : IDisposable
 {
     public void Dispose() { Phone.SIM = "1,"; }
-
-    static string Show(string member) { return GameHost.Execute("show " + member).Split(" = ")[1]; }
-
-    static void Click(string handlers)
-    {
-        foreach (var handler in handlers.Split(' ')) Assert.StartsWith("clicked", GameHost.Execute("click " + handler));
-        Engine.Step(0.2f);
-    }
 
     // The game closed and started again on the same phone: what is kept stays.
 

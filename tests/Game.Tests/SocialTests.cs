@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Text;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 using Object = UnityEngine.Object;
 
 // Jobs 19-22: ranks, friends, hearts and mail, profile, against the game-server stand-in with a second player on it.
@@ -59,8 +60,6 @@ public class SocialTests : IDisposable
         Assert.True(TestGame.StepUntil(() => Names(Other("GetRequestFriendsList", "userid=" + other)).Contains("ZED")));
         Other("MakeFriend", "userid=" + other + "&fid=" + me);
     }
-
-    static string Show(string what) { return GameHost.Execute("show " + what).Split(new[] { " = " }, 2, StringSplitOptions.None)[1]; }
 
     // The label texts of the items of a list (a grid of RankDataMgr, or every live item of a type).
     static string[] Texts(Transform list) { return list.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray(); }

@@ -2,19 +2,12 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Jobs 1-5: the start reaches the main menu, the new user is created, the daily sign-in reward, the notice with
 // its local cache, the tutorial and the upgrade tutorial.
 public class StartTests
 {
-    static string Show(string member) { return GameHost.Execute("show " + member).Split(" = ")[1]; }
-
-    static void Click(string handlers)
-    {
-        foreach (var handler in handlers.Split(' ')) Assert.StartsWith("clicked", GameHost.Execute("click " + handler));
-        Engine.Step(0.2f);
-    }
-
     // Once the server has given the user id, the player types a name and confirms.
     static void CreateUser(string name)
     {

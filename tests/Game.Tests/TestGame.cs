@@ -9,6 +9,7 @@ using System.Threading;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
+using Xunit;
 
 // Starts the game as `dotnet run --project host` does, on a first launch, against a game-server stand-in of the tests' own.
 static class TestGame
@@ -85,5 +86,15 @@ static class TestGame
             Engine.Step(Engine.FrameTime);
         }
         return condition();
+    }
+
+    // What the host's `show` prints for a member: the part after " = ".
+    public static string Show(string member) { return GameHost.Execute("show " + member).Split(new[] { " = " }, 2, StringSplitOptions.None)[1]; }
+
+    // The buttons wired to these handlers tapped one after another (each must be live), then a moment for the screens.
+    public static void Click(string handlers)
+    {
+        foreach (var handler in handlers.Split(' ')) Assert.StartsWith("clicked", GameHost.Execute("click " + handler));
+        Engine.Step(0.2f);
     }
 }
