@@ -168,12 +168,20 @@ public static partial class GameHost
     // The phone's answers to the SIM query and to carrier billing: no button is wired to them.
     static readonly string[] PhoneAnswers = { "SetSIMInfo", "BillingSucceedCallBack", "BillingFailedCallBack", "Handler_PaySucceed", "Handler_PayFailed", "Handler_PayFailed_2", "BillingSucceed", "BillingFailed" };
 
+    // What the billing success paths (YDMMMgr.Handler_PaySucceed, PayResultCallBack.BillingSucceedCallBack, NoSDKMgr) call to grant a product: only a paid bill does.
+    static readonly string[] Grants =
+    {
+        "Gift.PurchanseNewerGiftSuccessHander", "Gift.PurchansePlayGiftSuccessHander", "Gift.PurchanseToolsGiftSuccessHander",
+        "RoleUpgradePetDataMgr.RoleBuySureSucceed", "RoleUpgradePetDataMgr.PetBuySureSucceed", "ShopMgr.JewelBuyOneSucceed", "ShopMgr.JewelBuyTwoSucceed",
+        "ReviveMgr.PuechaseReviveSucceed", "VIPMgr.GetVIPAwardSucceed", "PurchanseHeart.PurchaseSucceed", "JieLiMgr.PurchaseSucces", "MapSelectMgr.UnlockLevelSucceed",
+    };
+
     static string Click(string target, string arg)
     {
         string error;
         var owner = Live(target, out error);
         if (owner == null) return error;
-        var name = target.Substring(target.IndexOf('.') + 1);
+        var name = target.Substring(target.LastIndexOf('.') + 1);
         // a button the component holds (a list item's): tapped, as NGUI sends it OnClick
         var field = arg == null ? owner.GetType().GetField(name, Members) : null;
         var button = field != null ? field.GetValue(owner) as UIButton : null;
@@ -184,8 +192,11 @@ public static partial class GameHost
             return "clicked " + target;
         }
         if (PhoneAnswers.Contains(name)) return target + ": only the phone answers that";
-        var method = owner.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1));
+        // a button's handler takes nothing, or the GameObject that NGUI's message hands in
+        var method = owner.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == name && (arg == null ? m.GetParameters().Length == 0
+            : m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject)));
         if (method == null) return target + ": no such handler";
+        if (Grants.Contains(method.DeclaringType.Name + "." + name)) return target + ": only a paid bill grants that";
         var args = arg == null ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
         var result = method.Invoke(method.IsStatic ? null : owner, args) as IEnumerator;
         if (result != null) owner.StartCoroutine(result);
@@ -199,10 +210,9 @@ public static partial class GameHost
         MemberInfo member;
         var error = Find(target, out owner, out member);
         if (error != null) return error;
-        var value = Get(owner, member);
-        if (value is UIInput) ((UIInput)value).value = text;
-        else if (value is UILabel) ((UILabel)value).text = text;
-        else Set(owner, member, Convert(text, MemberType(member)));
+        var input = Get(owner, member) as UIInput;
+        if (input == null) return target + ": not an input";
+        input.value = text;
         return "typed " + target;
     }
 
@@ -212,8 +222,8 @@ public static partial class GameHost
         MemberInfo member;
         var error = Find(target, out owner, out member);
         if (error != null) return error;
-        // each live one of the type (the items of a list in order), or the one Type#n names
-        var shown = target.Contains('#') ? new Object[] { owner } : Object.FindObjectsOfType(owner.GetType());
+        // each live one of the type (the items of a list in order), the one Type#n names, or a static member's one value
+        var shown = owner == null || target.Contains('#') ? new Object[] { owner } : Object.FindObjectsOfType(owner.GetType());
         return target + " = " + string.Join(" | ", shown.Select(o => Text(Get(o, member))));
     }
 
@@ -244,29 +254,31 @@ public static partial class GameHost
         return "hit " + typeName;
     }
 
-    // The live component of the type named before the dot.
+    // The live component of the type named before the last dot (a namespace's dots are part of the name).
     static MonoBehaviour Live(string target, out string error)
     {
-        var typeName = target.Split('.')[0].Split('#')[0];
+        var typeName = TypeName(target).Split('#')[0];
         var type = typeof(Loading).Assembly.GetType(typeName);
         error = null;
         if (type == null) { error = typeName + ": no such type"; return null; }
         // Type#n: the n-th live one, as show lists them (a list's item)
-        int n = target.Split('.')[0].Contains('#') ? int.Parse(target.Split('.')[0].Split('#')[1]) : 1;
+        int n = TypeName(target).Contains('#') ? int.Parse(TypeName(target).Split('#')[1]) : 1;
         var live = Object.FindObjectsOfType(type).Skip(n - 1).FirstOrDefault() as MonoBehaviour;
         if (live == null) error = typeName + ": nothing live";
         return live;
     }
 
-    // The live component and its field or property that Type.member names; an error where there is none.
+    static string TypeName(string target) { return target.Substring(0, Math.Max(0, target.LastIndexOf('.'))); }
+
+    // The live component and its field or property that Type.member names (a static one also where nothing is live); an error where there is none.
     static string Find(string target, out MonoBehaviour owner, out MemberInfo member)
     {
         string error;
-        member = null;
         owner = Live(target, out error);
-        if (owner == null) return error;
-        var name = target.Substring(target.IndexOf('.') + 1);
-        member = (MemberInfo)owner.GetType().GetField(name, Members) ?? owner.GetType().GetProperty(name, Members);
+        var type = owner != null ? owner.GetType() : typeof(Loading).Assembly.GetType(TypeName(target).Split('#')[0]);
+        var name = target.Substring(target.LastIndexOf('.') + 1);
+        member = type == null ? null : (MemberInfo)type.GetField(name, Members) ?? type.GetProperty(name, Members);
+        if (owner == null && !(member is FieldInfo && ((FieldInfo)member).IsStatic || member is PropertyInfo && ((PropertyInfo)member).GetMethod.IsStatic)) return error;
         return member == null ? target + ": no such member" : null;
     }
 

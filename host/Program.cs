@@ -7,6 +7,8 @@ static class Program
 {
     static void Main()
     {
+        // the phone's SIM ("carrier,number": 1 China Mobile, 2 China Unicom, 3 China Telecom), as the setting ZOMBIE_RACING_SIM gives it
+        Phone.SIM = Environment.GetEnvironmentVariable("ZOMBIE_RACING_SIM") ?? Phone.SIM;
         var server = new GameServer(Network.ServerUrl);
         server.Start();
         GameHost.Boot();

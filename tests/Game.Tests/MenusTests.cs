@@ -291,6 +291,23 @@ public class MenusTests
     }
 
     [Fact]
+    public void AStageReplayedAfterItsSuccessAndLostShowsTheFailure()
+    {
+        BootPastTutorial();
+        StartStage();
+        StartTests.PlayTutorialRoads();
+        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        Assert.Equal(0, SPPrefs.GetInt("1_3_State"));
+        TestGame.Click("ChuangGuanOver.Again PropMgr.Next");
+        Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
+        StartTests.PlayTutorialRoads(); // the first stage's replay goes through the tutorial's roads again
+
+        Assert.True(RunTests.RunUntil(() => ChuangGuanOver.Instance.FailedRoot.activeSelf));
+        Assert.False(ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        Assert.Equal(0, SPPrefs.GetInt("1_3_State"));
+    }
+
+    [Fact]
     public void TheCitysBossStageLaysItsBossRoadsWhoseBombsBeatTheRobotBeforeTheFinishLine()
     {
         // the city unlocked by the distance run in the graveyard; stage 2-3 open, as clearing stage 2-2 leaves it

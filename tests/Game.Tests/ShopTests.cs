@@ -18,6 +18,9 @@ public class ShopTests : IDisposable
         Click("MainMenuButtonEventMgr.OpenGoldUI ShopMgr.GoldBuyOne");
         Assert.Equal("3750", Show("MainMenuButtonEventMgr.goldLab"));
         Assert.Equal("50", Show("MainMenuButtonEventMgr.jewelLab"));
+        // job 29: the analytics services keep what the game sends (Umeng: that the game became active)
+        Assert.Equal("[VirtualCoinCharge:Buy2500Gold:50]", Show("TalkingDataGA.Events"));
+        Assert.Equal("[ActiveGame]", Show("Umeng.Analytics.Events"));
 
         TestGame.Relaunch();
         Assert.Equal("3750", Show("MainMenuButtonEventMgr.goldLab"));
@@ -99,6 +102,19 @@ public class ShopTests : IDisposable
         Engine.Step(0.2f);
         Assert.Equal(granted, SPPrefs.GetInt(kept));
         Assert.Equal(exceptions, Debug.ExceptionCount);
+    }
+
+    // The start's commands do what a player can: a grant that only a paid bill calls, and a typed value that is no input, are refused.
+    [Fact]
+    public void TheStartGrantsNothingUnpaid()
+    {
+        TestGame.Boot();
+        Assert.Equal("ShopMgr.JewelBuyOneSucceed: only a paid bill grants that", GameHost.Execute("click ShopMgr.JewelBuyOneSucceed"));
+        Assert.Equal("PlayerDataMgr.GemsNum: not an input", GameHost.Execute("type PlayerDataMgr.GemsNum 5000"));
+        Assert.Equal("PlayerDataMgr.SetVIPActiveState: no such handler", GameHost.Execute("click PlayerDataMgr.SetVIPActiveState True"));
+        Engine.Step(1f);
+        Assert.Equal(100, PlayerDataMgr.GemsNum);
+        Assert.False(PlayerDataMgr.Instance.GetVIPActiveState());
     }
 
     [Fact]
@@ -192,6 +208,24 @@ public class ShopTests : IDisposable
         int quits = Application.QuitCount;
         Click("ExitMgr.ExitMethod");
         Assert.Equal(quits + 1, Application.QuitCount);
+    }
+
+    // The exit offer's tools pack billed on China Mobile (YDMMMgr) and on the other carriers (PayResultCallBack), unpaid: the game runs on.
+    [Theory]
+    [InlineData("1,")]
+    [InlineData("2,13800000000")]
+    public void AnUnpaidExitOfferClosesAndTheGameRunsOn(string sim)
+    {
+        Phone.SIM = sim;
+        TestGame.Boot();
+        CreateUser();
+        int tools = SPPrefs.GetInt("RainBow");
+        PressBack();
+        Click("ExitMgr.SureMethod");
+        Engine.Step(1f);
+        Assert.Equal("hidden", Show("ExitMgr.ts"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(tools, SPPrefs.GetInt("RainBow"));
     }
 
     // Settings, help desk, about and help: shown while open, and the back key waits until they close.

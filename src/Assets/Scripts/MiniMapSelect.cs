@@ -420,7 +420,6 @@ public class MiniMapSelect : MonoBehaviour
 		MainMenu.Instance.FPageBtn_P.SetActive (false);
 		MainMenu.Instance.ShowroleSelect ();
 		SPPrefs.SetString ("CurrSelectGq", CurrentKeyCgNum);
-		ChallengeTaskMgr.Instance.ResetChallengeTaskData();
 		ChallengeTaskMgr.Instance.SetActiveTask(CurrStarTaskId[0],CurrStarTaskId[1],CurrStarTaskId[2]);
 	}
 	public void Back(){

@@ -14,6 +14,7 @@ public class UMengMgr : MonoBehaviour {
 	void Start () {
 		Umeng.Analytics.StartWithAppKeyAndChannelId(Key, "Dangle");
 		Umeng.Analytics.SetLogEnabled(true);   
+		LogInevt();
 	}
 	
 	public void LogInevt () {

@@ -137,6 +137,7 @@ public class YDMMMgr : MonoBehaviour {
     }
     /*缴费失败*/
     public void Handler_PayFailed(string payCode) {
+        if (Time.timeScale == 0) Time.timeScale = 1f;
         ProductNameType name = ProductNameType.Default;
         if (PayCodeDic.ContainsValue(payCode)) {
             for (int i = 0; i < PayCodeDic.Count; i++) {

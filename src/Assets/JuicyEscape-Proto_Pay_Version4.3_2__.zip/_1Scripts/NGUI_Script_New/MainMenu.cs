@@ -237,6 +237,7 @@ public class MainMenu : MonoBehaviour
 					PropMgr.Instance.RandomStToolsList.Clear();
 				
 				PlayerDataMgr.Instance.IsStartGame=true;
+				ChallengeTaskMgr.Instance.ResetChallengeTaskData();
 				if(MiniMapSelect.Instance.CurrentKeyCgNum=="1-1"&&SPPrefs.GetInt("Tutorial", 0)==1)
 				{
 					TutorialMgr.Instance.TutorialAgain();
