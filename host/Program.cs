@@ -1,5 +1,6 @@
-// The start of the game here: `dotnet run --project host`. It starts the game-server stand-in at the
-// address the game's server setting names, boots the first scene, then reads a player's commands.
+// The start of the game here: `dotnet run --project host`. It starts the game-server stand-in at the address the game's
+// server setting names, boots the first scene, then reads a player's commands until `quit`, the end of input or the
+// game's own Application.Quit, and quits the game.
 using System;
 using UnityEngine;
 
@@ -12,11 +13,12 @@ static class Program
         GameHost.Boot();
         Console.WriteLine("ready");
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        while (Application.QuitCount == 0 && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             try { Console.WriteLine(GameHost.Execute(line)); }
             catch (Exception e) { Console.WriteLine("failed: " + (e.InnerException ?? e)); }
         }
+        Engine.Quit();
         server.Stop();
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's player loop: life-cycle messages, coroutines, Invoke and end-of-frame destroys, stepped by the host and tests.
+// Stand-in for Unity's player loop: life-cycle messages, coroutines, Invoke and end-of-frame destroys, stepped by the host and tests;
+// quitting (OnApplicationQuit, PlayerPrefs saved).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,12 +27,19 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Frame();
         }
 
-        // Destroys every object and clears the loop and the clock.
+        // The game quits as Unity quits it: OnApplicationQuit to the running scripts, then PlayerPrefs saved.
+        public static void Quit()
+        {
+            foreach (var b in live.ToArray()) if (Runs(b)) Call(b, "OnApplicationQuit", null);
+            PlayerPrefs.Save();
+        }
+
+        // Destroys every object and clears the loop and the clock; PlayerPrefs are read again at their next use.
         public static void Reset()
         {
             foreach (var g in objects.ToArray()) if (g.transform.parentValue == null) DestroyNow(g);
             objects.Clear(); live.Clear(); Animation.running.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
-            Time.Reset(); Input.Reset();
+            Time.Reset(); Input.Reset(); PlayerPrefs.Unload();
             fixedTime = 0f;
         }
 

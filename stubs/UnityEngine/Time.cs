@@ -1,4 +1,5 @@
-// Stand-in for Unity's Time: the engine loop's clock (1/30 s frames, scaled by timeScale).
+// Stand-in for Unity's Time: the engine loop's clock (1/30 s frames, scaled by timeScale); Screen;
+// Application (its data folder kept between launches).
 namespace UnityEngine
 {
     public static class Time
@@ -41,16 +42,15 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static string dataPath { get { return System.AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 
-        // The folder the host or a test chooses; by default a folder under the system temp folder.
+        // The game's data folder, kept between launches: ZOMBIE_RACING_DATA where set, else ZombieRacing in the user's
+        // local application data folder; a test chooses its own.
         public static string persistentDataPath
         {
             get
             {
                 if (persistent == null)
-                {
-                    persistent = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ZombieRacing-" + System.Environment.ProcessId);
-                    System.IO.Directory.CreateDirectory(persistent);
-                }
+                    persistentDataPath = System.Environment.GetEnvironmentVariable("ZOMBIE_RACING_DATA")
+                        ?? System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "ZombieRacing");
                 return persistent;
             }
             set { persistent = value; if (value != null) System.IO.Directory.CreateDirectory(value); }

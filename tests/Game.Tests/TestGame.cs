@@ -28,13 +28,18 @@ static class TestGame
             server = new GameServer(serverUrl);
             server.Start();
         }
-        PlayerPrefs.DeleteAll();
         Application.persistentDataPath = Directory.CreateTempSubdirectory("zombie-racing").FullName;
-        Relaunch();
+        Launch();
     }
 
-    // The game started again on the same phone: a new process, with what the phone keeps (PlayerPrefs, files).
+    // The game started again on the same phone: it quits (PlayerPrefs saved), a new process reads what the phone keeps.
     public static void Relaunch()
+    {
+        Engine.Quit();
+        Launch();
+    }
+
+    static void Launch()
     {
         Engine.Reset();
         NewProcess();
