@@ -1,6 +1,6 @@
 // The start of the game here: `dotnet run --project host`. It starts the game-server stand-in at the address the game's
-// server setting names, boots the first scene, then reads a player's commands until `quit`, the end of input or the
-// game's own Application.Quit, and quits the game.
+// server setting names (its users kept in a file beside the game's data folder), boots the first scene, then reads a
+// player's commands until `quit`, the end of input or the game's own Application.Quit, and quits the game.
 using System;
 using UnityEngine;
 
@@ -8,7 +8,7 @@ static class Program
 {
     static void Main()
     {
-        var server = new GameServer(Network.ServerUrl);
+        var server = new GameServer(Network.ServerUrl, Application.persistentDataPath + "-server.json");
         server.Start();
         GameHost.Boot();
         Console.WriteLine("ready");

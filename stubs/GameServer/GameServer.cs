@@ -1,6 +1,7 @@
 // Stand-in for the game's server: a plain HTTP server on 127.0.0.1 that keeps users, scores, friends, friend requests,
-// hearts, mail and notices in memory and answers each request NetWorkMgr posts (form to <url><RequestName>)
-// with {"status":"1","info":...}, or {"status":"0","info":{"errmsg":...}} for an unknown user or bad input.
+// hearts, mail and notices in memory (the users also in a file where one is given, read back at a restart) and answers
+// each request NetWorkMgr posts (form to <url><RequestName>) with {"status":"1","info":...}, or
+// {"status":"0","info":{"errmsg":...}} for an unknown user or bad input.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -29,7 +30,8 @@ public class GameServer
     }
 
     const int HeartsPerDay = 10;
-    readonly string url;
+    static readonly JsonSerializerOptions Fields = new JsonSerializerOptions { IncludeFields = true };
+    readonly string url, file;
     readonly Dictionary<string, User> users = new Dictionary<string, User>();
     readonly List<object> notices = new List<object>();
     readonly List<object> systemMails = new List<object>();
@@ -37,9 +39,12 @@ public class GameServer
 
     public string UIStyle = "0"; // "0": the regular menus
 
-    public GameServer(string url)
+    // file: where the users are kept between runs (none: in memory only).
+    public GameServer(string url, string file = null)
     {
         this.url = url;
+        this.file = file;
+        if (file != null && File.Exists(file)) users = JsonSerializer.Deserialize<Dictionary<string, User>>(File.ReadAllText(file), Fields);
         AddNotice("公告", "欢迎来到僵尸世界！每天登录都可领取奖励，连续登录七天奖励更丰厚。", "祝您游戏愉快！");
         AddSystemMail("1", "10", "欢迎新玩家，送上钻石一份！");
     }
@@ -73,7 +78,11 @@ public class GameServer
             catch (Exception) { return; } // stopped
             string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
             object reply;
-            lock (users) reply = Handle(ctx.Request.Url.Segments.Last(), HttpUtility.ParseQueryString(body));
+            lock (users)
+            {
+                reply = Handle(ctx.Request.Url.Segments.Last(), HttpUtility.ParseQueryString(body));
+                if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(users, Fields));
+            }
             byte[] bytes = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply));
             ctx.Response.ContentType = "application/json; charset=utf-8";
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
