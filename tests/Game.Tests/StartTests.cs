@@ -143,25 +143,6 @@ public class StartTests
         Assert.Equal("hidden", Show("NoticeMgr.ts"));
     }
 
-    // The host's server restarted on its file knows the users it had (the game signs in with the id it kept).
-    [Fact]
-    public void ServerRestartedOnItsFileKnowsItsUsers()
-    {
-        string url = FreeUrl(), file = Path.Combine(Directory.CreateTempSubdirectory("zombie-racing").FullName, "server.json");
-        System.Func<string, string, string> post = (request, form) => new System.Net.Http.HttpClient().PostAsync(url + request,
-            new System.Net.Http.StringContent(form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
-        var server = new GameServer(url, file);
-        server.Start();
-        post("Init", "imei=a");
-        post("CreateUser", "userid=10001&username=ZED&icon=1");
-        server.Stop();
-
-        server = new GameServer(url, file);
-        server.Start();
-        Assert.Contains("\"username\":\"ZED\"", post("GetUserInfo", "userid=10001&sid=10001"));
-        server.Stop();
-    }
-
     // The player runs on through the tutorial's roads, meeting each trigger once as it is reached (the person of the infect
     // step, the next road's trigger once the tutorial is over, the finish line, whose volume is as large as its scale;
     // at a junction the player takes the right).

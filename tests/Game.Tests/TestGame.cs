@@ -21,21 +21,15 @@ static class TestGame
     {
         if (server == null)
         {
-            server = new GameServer(serverUrl = FreeUrl());
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            serverUrl = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            server = new GameServer(serverUrl);
             server.Start();
         }
         Application.persistentDataPath = Directory.CreateTempSubdirectory("zombie-racing").FullName;
         Launch();
-    }
-
-    // A loopback address with a free port, for a game-server stand-in.
-    public static string FreeUrl()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return "http://127.0.0.1:" + port + "/";
     }
 
     // The game started again on the same phone: it quits (PlayerPrefs saved), a new process reads what the phone keeps.
