@@ -6,6 +6,8 @@ public static partial class GameHost
 {
     public static readonly object[][] RolesLoaded =
     {
+        // the lottery's chest buttons, on the chests' panel beside its CardMove
+        new object[] { "LoadPfb/UI/LotteryMgr:ts", typeof(CardContentHandle) },
     };
 
     // The tools of the tools screen in the order of its buttons (PropMgr.One ... th12).

@@ -149,10 +149,11 @@ public class RolesTests
 
     static int Kept(string key) { return SPPrefs.GetInt(key, key == "PlayerHearts" ? 5 : 0); }
 
-    // Opens chests (the lottery screen, the deal, then the clicks given) and checks each opened chest's prize was granted for the gems paid.
+    // Opens chests (the lottery screen, the deal by the chest button, then the clicks given) and checks each opened chest's prize was granted for the gems paid.
     static void OpenAndCheckPrizes(string clicks, int opened, int paid)
     {
-        Click("MainMenuButtonEventMgr.OpenLotteryUI CardMove.OpenChest");
+        Click("MainMenuButtonEventMgr.OpenLotteryUI");
+        Click("CardContentHandle.OpenChestButton"); // once the screen has wired it
         Engine.Step(4f);
         var keys = Prizes.Select(p => p.Split(' ')[1]).Distinct().ToArray();
         var before = keys.ToDictionary(k => k, Kept);
@@ -175,12 +176,15 @@ public class RolesTests
         Assert.Equal("10", Show("CardMove.LabUseJewelAcount"));
     }
 
-    [Fact]
-    public void LotteryOpensAllChestsAtOnce()
+    [Theory]
+    [InlineData(false, 144)]
+    [InlineData(true, 140)]
+    public void LotteryButtonOpensAllChestsAtOnceTheFirstFreeAfterSignIn(bool free, int paid)
     {
         BootPastTutorial();
         PlayerDataMgr.GemsNum = 300;
-        OpenAndCheckPrizes("CardMove.OpenAllChest", 8, 144);
+        PlayerDataMgr.Instance.IsFreeLottery = free;
+        OpenAndCheckPrizes("CardContentHandle.OpenChestButton", 8, paid); // dealt, the button opens them all
         Assert.DoesNotContain("False", Object.FindObjectsOfType<CardItem>().Select(c => c.IsRunALottery.ToString()));
     }
 
@@ -189,7 +193,8 @@ public class RolesTests
     {
         BootPastTutorial();
         PlayerDataMgr.GemsNum = 0;
-        Click("MainMenuButtonEventMgr.OpenLotteryUI CardMove.OpenChest");
+        Click("MainMenuButtonEventMgr.OpenLotteryUI");
+        Click("CardContentHandle.OpenChestButton");
         Engine.Step(4f);
         Click("CardItem.OnClick");
         Assert.Equal(0, PlayerDataMgr.GemsNum);
