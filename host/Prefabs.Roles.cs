@@ -49,12 +49,12 @@ public static partial class GameHost
         new object[] { RoleCards + i, typeof(TweenScale), "enabled", false },
     }))
     .Concat(new[] { new object[] { "LoadPfb/UI/PlayerInfoShow", typeof(PlayerInfoShow), "RoleArray", Enumerable.Range(0, 6).Select(i => RoleCards + i).ToArray() } })
-    // popups the screens open
-    .Concat(new[] { "PropMgr:GoldAndGemsNtf/Root", "PropMgr:ntf/Root", "RoleUpgradePetMgr:ThirdMaskObj", "RoleUpgradePetMgr:ta", "LotteryMgr:secondMaskObj",
+    // the tools screen and popups the screens open
+    .Concat(new[] { "PropMgr:rootObj", "PropMgr:GoldAndGemsNtf/Root", "PropMgr:ntf/Root", "RoleUpgradePetMgr:ThirdMaskObj", "RoleUpgradePetMgr:ta", "LotteryMgr:secondMaskObj",
         "LotteryMgr:secondTs", "STRandomGiveTool:RootObj", "SceneSelectNtf:Root" }.Select(p => new object[] { "LoadPfb/UI/" + p, typeof(GameObject), "active", false }))
     // the tools screen's items, each counting one tool
-    .Concat(ShopTools.Select((t, i) => new object[] { "LoadPfb/UI/PropMgr:ItemList" + i, typeof(PropItemUI), "localType", t }))
-    .Concat(new[] { new object[] { "LoadPfb/UI/PropMgr", typeof(PropMgr), "ItemList", ShopTools.Select((t, i) => "LoadPfb/UI/PropMgr:ItemList" + i).ToArray() } })
+    .Concat(ShopTools.Select((t, i) => new object[] { "LoadPfb/UI/PropMgr:rootObj/ItemList" + i, typeof(PropItemUI), "localType", t }))
+    .Concat(new[] { new object[] { "LoadPfb/UI/PropMgr", typeof(PropMgr), "ItemList", ShopTools.Select((t, i) => "LoadPfb/UI/PropMgr:rootObj/ItemList" + i).ToArray() } })
     // the tool upgrade items: level stars, and the price in a box of its own
     .Concat(System.Enum.GetValues(typeof(UpdateToolType)).Cast<UpdateToolType>().SelectMany(t => new[]
     {

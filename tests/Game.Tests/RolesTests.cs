@@ -123,6 +123,7 @@ public class RolesTests
     public void ToolsLevelUpToFiveForGoldThenGems()
     {
         BootPastTutorial();
+        Click(ToToolsPage); // the upgrades are on the tools screen
         PlayerDataMgr.GoldNum = 3000;
         for (int i = 0; i < 6; i++) BigBo.L_Update();
         Assert.Equal(5, SPPrefs.GetInt("BigBo_LV", 0));
@@ -136,6 +137,7 @@ public class RolesTests
     public void ToolUpgradeIsRefusedWithoutGold()
     {
         BootPastTutorial();
+        Click(ToToolsPage);
         PlayerDataMgr.GoldNum = 0;
         BigBo.L_Update();
         Assert.Equal(0, SPPrefs.GetInt("BigBo_LV", 0));
@@ -186,6 +188,18 @@ public class RolesTests
         PlayerDataMgr.Instance.IsFreeLottery = free;
         OpenAndCheckPrizes("CardContentHandle.OpenChestButton", 8, paid); // dealt, the button opens them all
         Assert.DoesNotContain("False", Object.FindObjectsOfType<CardItem>().Select(c => c.IsRunALottery.ToString()));
+    }
+
+    [Fact]
+    public void ToolsWonInTheLotteryShowOnTheToolsScreen()
+    {
+        BootPastTutorial();
+        PlayerDataMgr.GemsNum = 300;
+        OpenAndCheckPrizes("CardContentHandle.OpenChestButton", 8, 144);
+        Click("LotteryMgr.CloseLotteryUI " + ToToolsPage);
+        var items = Object.FindObjectsOfType<PropItemUI>();
+        Assert.Contains(items, p => Kept(p.localType.ToString()) > 0);
+        Assert.Equal(string.Join(" | ", items.Select(p => "X" + Kept(p.localType.ToString()))), Show("PropItemUI.numtext"));
     }
 
     [Fact]
