@@ -229,7 +229,7 @@ public static partial class GameHost
         return value;
     }
 
-    // A collision: the live trigger of that type nearest the player meets the player's collider.
+    // A collision: the live trigger of that type nearest the player meets the player's collider (one the player carries meets the nearest obstacle's).
     static string Hit(string typeName)
     {
         string error;
@@ -239,6 +239,13 @@ public static partial class GameHost
         var collider = player != null ? player.GetComponent<Collider>() : null;
         if (collider == null) return "no player on the road";
         trigger = Object.FindObjectsOfType(trigger.GetType()).Cast<MonoBehaviour>().OrderBy(t => Vector3.Distance(t.transform.position, player.position)).First();
+        // a trigger the player carries: the other side is the nearest live obstacle
+        if (trigger.transform.IsChildOf(player))
+        {
+            var obstacle = Object.FindObjectsOfType<ObsBase>().OrderBy(o => Vector3.Distance(o.transform.position, player.position)).FirstOrDefault();
+            if (obstacle == null) return "no obstacle on the road";
+            collider = obstacle.GetComponent<Collider>();
+        }
         trigger.SendMessage("OnTriggerEnter", collider, SendMessageOptions.DontRequireReceiver);
         Engine.Step(Engine.FrameTime);
         return "hit " + typeName;

@@ -78,7 +78,7 @@ public static partial class GameHost
         new object[] { "LoadPfb/ZombieDieCntLabelRed", typeof(UILabel), typeof(DestorySelf) },
         new object[] { "Bear", typeof(Bear) },
         new object[] { "NPC/" + (int)NPCType.Faller },
-        new object[] { "NPC/" + (int)NPCType.Faller + ":Body", typeof(Obs) },
+        new object[] { "NPC/" + (int)NPCType.Faller + ":Body", typeof(Obs), typeof(BoxCollider) },
         new object[] { "NPC/" + (int)NPCType.Trap, typeof(TaoHarm) },
         new object[] { "Effects/KulouRun", typeof(Animation), typeof(ParticalColor) },
         new object[] { "Effects/KulouDie", typeof(Animation) },
@@ -96,6 +96,7 @@ public static partial class GameHost
         new object[] { "Players/" + r + ":QiziObj", typeof(Animation) },
         new object[] { "Players/" + r + ":ZombiePlayer", typeof(BoxCollider) },
         new object[] { "Players/" + r + ":EnergeEff", typeof(SphereCollider), typeof(ArmorSphere) },
+        new object[] { "Players/" + r + ":ObsCnt", typeof(BoxCollider), typeof(ObsCntTrigger) }, // meets each obstacle the player reaches
     }))
     .Concat(People.Select(n => new object[] { "NPC/" + (int)n, typeof(NPCTrigger) }))
     .Concat(Zombies.Select(z => new object[] { "LoadPfb/Zombie/" + z, typeof(PostionFallow), typeof(AnimDelay), typeof(ZombieDie), typeof(BoxCollider), typeof(Animation) }))

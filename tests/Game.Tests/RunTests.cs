@@ -331,4 +331,29 @@ public class RunTests
         Assert.True(PlayerDataMgr.SingleDistance > dis + 100);
         Assert.Equal(0, Debug.ExceptionCount);
     }
+
+    // job 15: the obstacles of an Iceland stage (the map open, as an endless run that reached it leaves it), each met by the
+    // player's own trigger, advance the regular quest "dodge 5 obstacles"; one that hits the player is taken off
+    [Fact]
+    public void ObstaclesThePlayerMeetsAdvanceTheDodgeQuest()
+    {
+        TestGame.Boot();
+        TutorialMgr.Instance.SkipTutorial();
+        foreach (var map in new[] { UnlockSceneType.City, UnlockSceneType.Desert, UnlockSceneType.Iceland }) PlayerDataMgr.Instance.SetSceneActiveState(map, 1);
+        TestGame.Click("FunctionMgr.OpenTaskUI MainMenu.InterIntoCG MapSelect.ShowOutLine4 MapSelect.EnterIntoMiniMap MiniMapSelect.Next RolePetMgr.Next PropMgr.Next");
+        Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
+        var met = new System.Collections.Generic.List<Obs>();
+        System.Func<Obs> near = () => Object.FindObjectsOfType<Obs>().FirstOrDefault(o => !met.Contains(o) && Vector3.Distance(o.transform.position, Player.position) < 50);
+        for (int i = 0; i < 3; i++)
+        {
+            StartTests.RunTutorialUntil(() => near() != null);
+            met.Add(near());
+            Hit("ObsCntTrigger");
+        }
+        Assert.Equal(3, PlayerDataMgr.SingleObsCnt);
+        met[2].SendMessage("OnTriggerEnter", Player.GetComponent<Collider>());
+        Assert.Equal(2, PlayerDataMgr.SingleObsCnt);
+        // the run's end checks the quests: 2 of 5
+        Assert.True(RunUntil(() => TestGame.Show("TaskUIMgr.tempRegular").Contains("单局躲避5个障碍  40%")));
+    }
 }
