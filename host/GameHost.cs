@@ -265,7 +265,7 @@ public static partial class GameHost
     static MonoBehaviour Live(string target, out string error)
     {
         var typeName = TypeName(target).Split('#')[0];
-        var type = typeof(Loading).Assembly.GetType(typeName);
+        var type = GameType(target);
         error = null;
         if (type == null) { error = typeName + ": no such type"; return null; }
         // Type#n: the n-th live one, as show lists them (a list's item)
@@ -277,12 +277,15 @@ public static partial class GameHost
 
     static string TypeName(string target) { return target.Substring(0, Math.Max(0, target.LastIndexOf('.'))); }
 
+    // The game's type that the target names (without its #n).
+    static System.Type GameType(string target) { return typeof(Loading).Assembly.GetType(TypeName(target).Split('#')[0]); }
+
     // The live component and its field or property that Type.member names (a static one also where nothing is live); an error where there is none.
     static string Find(string target, out MonoBehaviour owner, out MemberInfo member)
     {
         string error;
         owner = Live(target, out error);
-        var type = owner != null ? owner.GetType() : typeof(Loading).Assembly.GetType(TypeName(target).Split('#')[0]);
+        var type = owner != null ? owner.GetType() : GameType(target);
         var name = target.Substring(target.LastIndexOf('.') + 1);
         member = type == null ? null : (MemberInfo)type.GetField(name, Members) ?? type.GetProperty(name, Members);
         if (owner == null && !(member is FieldInfo && ((FieldInfo)member).IsStatic || member is PropertyInfo && ((PropertyInfo)member).GetMethod.IsStatic)) return error;

@@ -31,6 +31,15 @@ public class MenusTests
         Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
     }
 
+    // Stage 1-1 played through the tutorial's roads to its success screen.
+    static void WinFirstStage()
+    {
+        BootPastTutorial();
+        StartStage();
+        StartTests.PlayTutorialRoads();
+        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+    }
+
     static string BilledCode() { return (string)Phone.Calls.Last(c => c.method == "Billing").args[0]; }
 
     static void PaySucceeds() { GameObject.Find("YDMMMgr(Clone)").SendMessage("Handler_PaySucceed", BilledCode()); Engine.Step(0.1f); }
@@ -269,10 +278,7 @@ public class MenusTests
     [Fact]
     public void TheNextStageFromTheSuccessScreenStartsAtTheStartLineAndRunsItsRoadsToItsOwnSuccess()
     {
-        BootPastTutorial();
-        StartStage();
-        StartTests.PlayTutorialRoads();
-        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        WinFirstStage();
         string stars = SPPrefs.GetString("1_1_State_Star");
         ChuangGuanOver.Instance.Next();
         Assert.True(MiniMapSelect.Instance.RootObj.activeSelf);
@@ -293,10 +299,7 @@ public class MenusTests
     [Fact]
     public void AStageReplayedAfterItsSuccessAndLostShowsTheFailure()
     {
-        BootPastTutorial();
-        StartStage();
-        StartTests.PlayTutorialRoads();
-        StartTests.RunTutorialUntil(() => ChuangGuanOver.Instance.SuccessRoot.activeSelf);
+        WinFirstStage();
         Assert.Equal(0, SPPrefs.GetInt("1_3_State"));
         TestGame.Click("ChuangGuanOver.Again PropMgr.Next");
         Assert.True(TestGame.StepUntil(() => GameManger._CurrentGameState == GameState.GameRunning));
