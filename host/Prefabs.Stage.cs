@@ -16,6 +16,7 @@ public static partial class GameHost
     {
         new object[] { r, typeof(TileMarker), typeof(TutorialRoad) },
         new object[] { r + ":TutorialL/Hint", typeof(HintTrigger), typeof(BoxCollider) },
+        new object[] { r + ":TutorialL/Hint/LRT", typeof(LRMTtrig) },
         new object[] { r + ":TutorialR/Hint", typeof(HintTrigger), typeof(BoxCollider) },
         new object[] { r + ":TutorialR/Hint/LRT", typeof(LRMTtrig) },
         new object[] { r + ":TutorialHM/Person", typeof(NPCTrigger) },
