@@ -38,7 +38,8 @@ public static partial class GameHost
         new object[] { "LoadPfb/UI/FriendDataMgr:friendListGridObj", typeof(DataRead), "type", ReadItemType.FriendList },
         new object[] { "LoadPfb/UI/FriendDataMgr:reviveFriendGridObj", typeof(DataRead), "type", ReadItemType.RequestFriendsList },
         new object[] { "LoadPfb/UI/FriendDataMgr:systemRecommondGridObj", typeof(DataRead), "type", ReadItemType.RecommendFriendsList },
-        // mail: the two scroll views MailScrollViewMgr opens, each with its cached list's reader; MailDataMgr's lists and items
+        // mail: the mail window carries its tabs; the two scroll views MailScrollViewMgr opens, each with its cached list's reader; MailDataMgr's lists and items
+        new object[] { "LoadPfb/UI/MailMgr", typeof(MailMgr), "tweenTran", new[] { typeof(TweenTransform), typeof(MailButtonMgr) }, false },
         new object[] { "LoadPfb/UI/MailScrollViewMgr:SystemMailObj/ScrollView", typeof(UIScrollView), "enabled", true },
         new object[] { "LoadPfb/UI/MailScrollViewMgr:MyMailObj/ScrollView", typeof(UIScrollView), "enabled", true },
         new object[] { "LoadPfb/UI/MailScrollViewMgr:SystemMailObj", typeof(DataRead), "type", ReadItemType.SystemMail },

@@ -91,7 +91,6 @@ public static partial class GameHost
         new[] { typeof(FriendUIMgr) },
         new[] { typeof(FriendItemClick) },
         new[] { typeof(FriendUIItemMgr) },
-        new[] { typeof(MailButtonMgr) },
         new[] { typeof(MailMgr) },
         new[] { typeof(MailScrollViewMgr) },
         new[] { typeof(FriendDataMgr) },

@@ -176,11 +176,15 @@ public class SocialTests : IDisposable
         string me = Me();
         string bob = OtherPlayer("BOB5", 800);
         BeFriends(me, bob);
-        Other("SendHP", "userid=" + bob + "&fid=" + me);
         PlayerDataMgr.PlayerHearts = hearts;
 
         MailMgr.Instance.OpenSystemMailUI();
         Assert.True(TestGame.StepUntil(() => Texts<SystemMailItem>().Contains("钻石 * 10")));
+        // the friend's heart comes while the mail is closed; the mail opened again on its tab shows it
+        MailMgr.Instance.OpenMyMailUI();
+        MailMgr.Instance.CloseMail();
+        Assert.True(TestGame.StepUntil(() => PlayerDataMgr.Instance.IsAllowExit));
+        Other("SendHP", "userid=" + bob + "&fid=" + me);
         MailMgr.Instance.OpenMyMailUI();
         Assert.True(TestGame.StepUntil(() => Texts<MyMailItem>().Contains("BOB5")));
         Tap(Object.FindObjectOfType<MyMailItem>(), "receiveHeartButton");

@@ -21,6 +21,11 @@ public class MailButtonMgr : MonoBehaviour {
 		Instance = this;
 	}
 
+	void OnDisable(){
+		isAllowClickSystemMail = true;
+		isAllowClickMyMail = true;
+	}
+
 	public void ClickSystemMail(){
 		if (isAllowClickSystemMail) {
 			openScrollView(MailType.SystemMailType);
