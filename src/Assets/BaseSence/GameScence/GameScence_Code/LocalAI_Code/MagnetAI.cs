@@ -121,7 +121,7 @@ public class MagnetAI : MonoBehaviour
 		obj.SetActive(false);
 		
 		
-		float temp = PlayerDataMgr.SingleDistance - deltaDis;
+		float temp = PlayerDataMgr.SingleDistance - startdis;
 				
 		StopAllCoroutines();
 
@@ -143,5 +143,7 @@ public class MagnetAI : MonoBehaviour
 		this.enabled = true;
 		obj.SetActive(true);
 		deltaDis = dis;
+		StopCoroutine("CalcTime");
+		StartCoroutine("CalcTime", obj);
 	}
 }
