@@ -76,10 +76,10 @@ public class MultiBody : MonoBehaviour {
 	}
 	
 	IEnumerator SkillCnt(){
-		float EndDis = PlayerDataMgr.SingleDistance + SkillDis;
+		float EndDis = PlayerDataMgr.SingleDistance + SkillDis *(1+PlayerManager.ToolsAddtive);
 		
-		while(PlayerDataMgr.SingleDistance < EndDis *(1+PlayerManager.ToolsAddtive) && (GameManger._CurrentGameState == GameState.GameRunning || GameManger._CurrentGameState == GameState.GamePause)){
-			PowerTimeCtr.Instance.CDMtBody.fillAmount = (EndDis-PlayerDataMgr.SingleDistance)/SkillDis;
+		while(PlayerDataMgr.SingleDistance < EndDis && (GameManger._CurrentGameState == GameState.GameRunning || GameManger._CurrentGameState == GameState.GamePause)){
+			PowerTimeCtr.Instance.CDMtBody.fillAmount = (EndDis-PlayerDataMgr.SingleDistance)/(SkillDis *(1+PlayerManager.ToolsAddtive));
 			PlayerManager.Instance.ForceHideFallow();
 			yield return 1;
 		}
