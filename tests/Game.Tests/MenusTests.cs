@@ -73,15 +73,20 @@ public class MenusTests
         Assert.Equal(4, PlayerDataMgr.PlayerHearts);
     }
 
-    [Fact]
-    public void WithoutHeartsTheHeartOfferOpensAndNoRunStarts()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void WithoutHeartsTheHeartOfferOpensAndNoRunStarts(bool challenge)
     {
         BootPastTutorial();
         PlayerDataMgr.PlayerHearts = 0;
-        ChooseStage();
+        PlayerDataMgr.GoldNum = 600;
+        if (challenge) { MainMenu.Instance.InterIntoTZ(); ChangleMgr.Instance.Next(); RolePetMgr.Instance.Next(); }
+        else ChooseStage();
         UnityEngine.Random.seed = 0; // the draw between the heart offer and the gift offer
         PropMgr.Instance.Next();
         Engine.Step(2f);
+        Assert.Equal(600, PlayerDataMgr.GoldNum); // the challenge's entry is paid only for a run
 
         Assert.True(PurchanseHeart.Instance.mPurchase.activeSelf && !PurchanseHeart.Instance.mHeartEnough.activeSelf);
         Assert.False(PlayerDataMgr.Instance.IsStartGame);

@@ -444,19 +444,19 @@ public class MainMenu : MonoBehaviour
 		else
 		{	
 			
-			if(!PlayerDataMgr.Instance.Spend(Datatype.Gold,500))
-			{
-				PropMgr.Instance.ShowGoldNtf("您的金币不够挑战入场数量！\n请到商店购买！");
-				return;
-			}
-			
-			MainMenuButtonEventMgr.Instance.RefreshGoldJewelStaminaNo();
-			
 			if(HasClickPlay){return;}
 			
 			int isHasInfinitPlay=SPPrefs.GetInt("InfinitPlay",0);
 			if(PlayerDataMgr.PlayerHearts>0||isHasInfinitPlay==1)
 			{
+				if(!PlayerDataMgr.Instance.Spend(Datatype.Gold,500))
+				{
+					PropMgr.Instance.ShowGoldNtf("您的金币不够挑战入场数量！\n请到商店购买！");
+					return;
+				}
+				
+				MainMenuButtonEventMgr.Instance.RefreshGoldJewelStaminaNo();
+				
 				if(PlayerManager.Instance.CurrentPlayer==Characters.WastelandSurvivor)
 				{
 					PropMgr.Instance.RandomGiveTool();
@@ -587,7 +587,7 @@ public class MainMenu : MonoBehaviour
 		GameOver.Instance.PlayGame();		
 		HasClickPlay=false;
 		TweenCam.Instance ._uicam .enabled =true ;
-		AiYouXiMoreMgr.Instance .DisActiveAYXM();
+		if(AiYouXiMoreMgr.Instance){ AiYouXiMoreMgr.Instance .DisActiveAYXM(); }
 		
 		if(PlayerManager.Instance.CurrentPlayer==Characters.WastelandSurvivor)
 		{
