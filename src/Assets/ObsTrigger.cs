@@ -12,7 +12,7 @@ public class ObsTrigger : MonoBehaviour {
 		if (other.gameObject.layer == GameLayer.ObsLayer) {
 			GameObject temp=Object.Instantiate(CollisionPartical, transform.position+new Vector3(0,5,0), Quaternion.identity) as GameObject;
 			temp.SetActive(true);
-			temp.transform.parent=transform;
+			temp.transform.parent=transform.parent;
 			other.gameObject.SetActive(false);
 			if(transform.parent && transform.parent.childCount>0)
 				transform.parent.DetachChildren();
@@ -33,7 +33,7 @@ public class ObsTrigger : MonoBehaviour {
 			GameObject temp=Object.Instantiate(CollisionPartical, transform.position+new Vector3(0,5,0), Quaternion.identity) as GameObject;
 			temp.SetActive(true);
 			other.gameObject.SetActive(false);
-			temp.transform.parent=transform;
+			temp.transform.parent=transform.parent;
 			if(transform.parent && transform.parent.childCount>0)
 				transform.parent.DetachChildren();
 			Object.Destroy(gameObject);
