@@ -27,6 +27,10 @@ public class WeeklyQuest : MonoBehaviour
         save.baseline = new int[3];
         QuestSet QSet = new QuestSet();
         List<object> obj = QSet.loadJsonFile(quest_url, "weekly");
+        if (weekindex + 1 >= obj.Count)
+        {
+            weekindex = 1;
+        }
         List<object> obj_ = ((Dictionary<string, object>)obj[weekindex + 1])["quests"] as List<object>;
         int[] iCurVal = QuestDataMgr.Instance.GetDataFromAssignArray();
         for (int i = 0; i < 3; ++i)
