@@ -83,9 +83,12 @@ public class QuestDataMgr : MonoBehaviour {
         Logger.log("reset quest data");
         for (int i = 0; i < m_quest.Length; i++) {
             strD += m_quest[i] + "\t";
-            string QuestIndex = "Quest" + m_quest[i].ToString();
+            string QuestIndex = "Day_Quest_" + m_quest[i].ToString();
 
             Transform ts = QuestObj_P.FindChild(QuestIndex);
+            if (ts == null) {
+                ts = QuestObj_P.FindChild("Regular_Quest_" + m_quest[i].ToString());
+            }
             if (ts != null) {
                 Debug.LogError("ts name =" + ts.name);
                 ts.gameObject.SendMessage("ResetQuestData", 1, SendMessageOptions.DontRequireReceiver);
