@@ -12,6 +12,7 @@ public class Feibiao : MonoBehaviour
     [SerializeField]
     private float SkillDis = 800;
     public bool mSlowAnim = false;
+    private float mSlowStart = 1f;
     private void OnEnable()
     {
         //Reset Ai Parameter.
@@ -98,6 +99,7 @@ public class Feibiao : MonoBehaviour
 
         StopCoroutine("RandomFire");
         StopCoroutine("SlowAnim");
+        if (mSlowAnim) Time.timeScale = mSlowStart;
 
         mSlowAnim = false;
 
@@ -120,6 +122,7 @@ public class Feibiao : MonoBehaviour
 
     private IEnumerator SlowAnim()
     {
+        if (!mSlowAnim) mSlowStart = Time.timeScale;
         mSlowAnim = true;
         float start = Time.timeScale;
         Time.timeScale = 0.2f;
@@ -340,6 +343,7 @@ public class Feibiao : MonoBehaviour
             return;
         }
         this.StopAllCoroutines();
+        if (mSlowAnim) Time.timeScale = mSlowStart;
         PlayerManager.Instance.CurrentPlayerinfo.transform.FindChild("Quad").gameObject.SetActive(true);
 
         PlayerManager.Instance.CurrentPlayerinfo.anim.CrossFadeQueued("Run2", 0.2f, QueueMode.PlayNow, PlayMode.StopSameLayer);
