@@ -62,7 +62,7 @@ public class FastFoward : MonoBehaviour {
             AIMgr.Instance.FastRollAI.gameObject.GetComponent<FastRoll>().ForceStop();
         }
 		
-		deltaDis = 0;
+		if (!EnterBossPause) deltaDis = 0;
         EnterBossPause = false;
         if (AIMgr.Instance.FastRun.enabled)
         {
@@ -161,6 +161,9 @@ public class FastFoward : MonoBehaviour {
         }
 
         StopCoroutine("EnableFastForwardCnt");
+        SoundManager.Instance.StopBigBangLaugh();
+        JudaHint.Instance.HideJdHint();//关闭神剑提示
+        PlayerManager.Instance.HideFasteff();
         if (PowerTimeCtr.Instance.CDBigBang.gameObject.activeSelf)
         {
             StartCoroutine("CloseVariationSlider", 1f);
@@ -284,8 +287,9 @@ public class FastFoward : MonoBehaviour {
     void ContinueAI(float dis)
     {
         PowerTimeCtr.Instance.CDBigBang.gameObject.SetActive(true);
-        this.enabled = true;
         deltaDis = dis;
+        EnterBossPause = true;
+        this.enabled = true;
         BossMgr.Instance.hasMagicChange = false;
         Debug.LogError("FF-----------------------------------E");
     }
