@@ -63,7 +63,7 @@ public class ZombieFallow : MonoBehaviour
                 PlayerManager.Instance.CurrentPlayerinfo.ZombiePt[2].GetComponent<PostionFallow>().EnableDelatePosition();
                 break;
             default:
-                for (int i = s; i < 10; i++)
+                for (int i = 0; i < 10; i++)
                 {
                     PlayerManager.Instance.CurrentPlayerinfo.ZombiePt[i].GetComponent<PostionFallow>().HorizoinDamping = (11-i);
                     PlayerManager.Instance.CurrentPlayerinfo.ZombiePt[i].GetComponent<PostionFallow>().EnableDelatePosition();
