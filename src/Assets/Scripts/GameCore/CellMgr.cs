@@ -270,6 +270,11 @@ public class CellMgr : MonoBehaviour
 
     public void InitTutorialRoads()
     {
+        if (mTutorialDict.Count > 0)
+        {
+            return;
+        }
+
         Dictionary<GameObject, int> TutorialPool = new Dictionary<GameObject, int>();
         int TutorialID = (int)SceneType.Tutorial;
 
@@ -474,7 +479,7 @@ public class CellMgr : MonoBehaviour
                     cellModel = getMountCell(Id);
                     break;
                 case SceneType.CAVE:
-
+                    cellModel = getRandomCaveCell();
                     break;
                 case SceneType.Iceland:
                     cellModel = getIcelandCell(Id);
