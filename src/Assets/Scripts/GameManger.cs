@@ -774,7 +774,7 @@ public class GameManger : MonoBehaviour
 
                 }
             }
-            ts.gameObject.SetActive(false);
+            if (ts != null) ts.gameObject.SetActive(false);
         }
         if (PlayerManager.Instance.CurrentPlayerinfo.transform.FindChild("Quad").gameObject.activeSelf)
         {
