@@ -104,11 +104,6 @@ public class GameOver : MonoBehaviour
         eventTzOver.methodName = "HideTzFailed";
         TZTween.onFinished.Add(eventTzOver);
         TZTween.PlayReverse();
-
-        PlayerDataMgr.TotalDis += (int)PlayerDataMgr.SingleDistance;
-        PlayerDataMgr.TotalZombieNum += PlayerDataMgr.SingleZombieNum;
-
-        PlayerDataMgr.TotaluseTools += PlayerDataMgr.SingleUseTools;
     }
 
     public void TZBacktoMain()
