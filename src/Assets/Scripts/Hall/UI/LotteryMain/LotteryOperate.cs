@@ -46,7 +46,8 @@ public class LotteryOperate : MonoBehaviour
                 ed.target = this;
                 ed.methodName = "trLotteryToBack";
                 ed.oneShot = true;
-                tr[i].onFinished.Add(ed);
+                if (i == 2)
+                    tr[i].onFinished.Add(ed);
                 tr[i].PlayForward();
                 isLottery = true;
             }
@@ -80,6 +81,7 @@ public class LotteryOperate : MonoBehaviour
                 tr[i].onFinished.Add(ed);
                 Debug.LogError("进来了!");
             }
+            tr[i].ResetToBeginning();
             tr[i].PlayForward();
         }
     }
@@ -105,6 +107,7 @@ public class LotteryOperate : MonoBehaviour
                 tr[i].from = fromRotate;
                 tr[i].to = toRotate;
                 tr[i].onFinished.Add(ed);
+                tr[i].ResetToBeginning();
                 tr[i].PlayForward();
             }
         }
@@ -118,6 +121,7 @@ public class LotteryOperate : MonoBehaviour
         toRotate = new Vector3(0, 0, 0);
         tr[2].from = fromRotate;
         tr[2].to = toRotate;
+        tr[2].ResetToBeginning();
         tr[2].PlayForward();
     }
     void initItemTweenData()
