@@ -566,10 +566,13 @@ public class RoleUpgradePetDataMgr : MonoBehaviour
         upgradeContent.UpgradeContentList[1].Sudu.SetVale(50f, Volicity + VolicityAdd1);
         upgradeContent.UpgradeContentList[1].Epool.text = temp4["EPool"].ToString();
         //赋值   体能 最大感染数 积分加成  金币加成
-        TiNeng = int.Parse(staminaData) + int.Parse(TiNengAdd);
-        MaxInfected = int.Parse(zombiesNumData) + int.Parse(MaxInfectedAdd);
-        this.ScoreAdd = ScoreAdd;
-        this.GoldAdd = GoldAdd;
+        if (PlayerDataMgr.Instance.GetCurrentRoleUseState(roleType))
+        {
+            TiNeng = int.Parse(staminaData) + int.Parse(TiNengAdd);
+            MaxInfected = int.Parse(zombiesNumData) + int.Parse(MaxInfectedAdd);
+            this.ScoreAdd = ScoreAdd;
+            this.GoldAdd = GoldAdd;
+        }
         //界面改变僵尸数量
         RoleItemList[roleType1].ZombieMaxLab.text = (int.Parse(zombiesNumData) + int.Parse(MaxInfectedAdd)).ToString();
         RolePetDataMgr.Instance.RoleItemList[roleType1].ZombieMaxLab.text = (int.Parse(zombiesNumData) + int.Parse(MaxInfectedAdd)).ToString();
