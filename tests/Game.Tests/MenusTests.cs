@@ -144,12 +144,14 @@ public class MenusTests
     }
 
     [Theory]
-    [InlineData(true, 20, "5", "300", "1_1_Star=1&1&1", 5, 0)]
-    [InlineData(true, 0, "0", "300", "1_1_Star=1&1&0", 0, 300)]
-    [InlineData(false, 20, "0", "0", null, 0, 0)]
-    public void TheStageResultCountsTheStarTasksAndItsRewardIsClaimed(bool reachedTheEnd, int infected, string gems, string coins, string stars, int gemsGained, int goldGained)
+    [InlineData(null, true, 20, "5", "300", "1_1_Star=1&1&1", 5, 0)]
+    [InlineData(null, true, 0, "0", "300", "1_1_Star=1&1&0", 0, 300)]
+    [InlineData(null, false, 20, "0", "0", null, 0, 0)]
+    [InlineData("1_1_Star=1&1&1", true, 0, "0", "0", "1_1_Star=1&1&1", 0, 0)] // a replay with fewer stars keeps the best
+    public void TheStageResultCountsTheStarTasksAndItsRewardIsClaimed(string kept, bool reachedTheEnd, int infected, string gems, string coins, string stars, int gemsGained, int goldGained)
     {
         BootPastTutorial();
+        if (kept != null) SPPrefs.SetString("1_1_State_Star", kept);
         StartStage();
         // the run's end, as the road's end and the run's counters leave it
         ChallengeTaskMgr.HasToTheEnd = reachedTheEnd;

@@ -354,7 +354,7 @@ public class MiniMapSelect : MonoBehaviour
 				CoinsLabel.text=GetCoins.ToString();
 			}
 
-			SPPrefs.SetString(str1+"_State_Star",NewStarkey);
+			if(StarCnt>LastStarCnt) SPPrefs.SetString(str1+"_State_Star",NewStarkey);
 			Debug.LogError("Gems Num ===="+GetGems+"||Coins Num ==="+GetCoins+"||Star Key ==="+NewStarkey+"||"+str1);
 			if(b1){
 				ChuangGuanOver.Instance.showSuccess();
