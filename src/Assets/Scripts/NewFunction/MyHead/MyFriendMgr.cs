@@ -81,6 +81,10 @@ public class MyFriendMgr : MonoBehaviour
 			}
 			else if (sortedDictionary.ContainsKey(friendItemData.Rank))
 			{
+				while (sortedDictionary.ContainsKey(friendItemData.Rank + rankOffset))
+				{
+					rankOffset++;
+				}
 				sortedDictionary.Add(friendItemData.Rank + rankOffset, friendItemData);
 				rankOffset++;
 			}
