@@ -58,8 +58,10 @@ public class ProperTyTrigger : MonoBehaviour {
 					}
 					break;
 				case ProperType.Medicine_Blue:
-					if(other.tag == "Feibiao")
+					if(other.tag == "Feibiao") {
+						this.isTrigger = false;
 						return ;
+					}
 					if (other.gameObject.layer == GameLayer.PlayerLayer || other.gameObject.layer == GameLayer.ZombieLayer) {
 					AIMgr.Instance.EnableAI (PlayerAI.FastForward, ZombieType.ZombieNormal,Vector3.zero, true);
 						Destroy (this.gameObject.transform.parent.gameObject, 0.1f);
