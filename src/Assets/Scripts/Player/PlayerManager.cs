@@ -105,6 +105,9 @@ public class PlayerManager : MonoBehaviour
         //改为从存储读取
         CurrentPlayer = PlayerDataMgr.Instance.GetCurrentUseRole();
 
+        Character.Clear();
+        StoredCharacter.Clear();
+
         if (Players.Length > 0)
         {
             for (int i = 0; i < Players.Length; i++)
