@@ -22,6 +22,7 @@ public class TestCrowStrom : MonoBehaviour
             start += Time.deltaTime;
             yield return 1;
             yield return new WaitForSeconds(0.5f);
+            start += 0.5f;
 
             tempint = Mathf.FloorToInt(start);
 
