@@ -87,7 +87,7 @@ public class RoadObj : MonoBehaviour
         {
             int rndnm = UnityEngine.Random.Range(10, 20);
             rndIndex = UnityEngine.Random.Range(0, 7 + rndnm) % mRoads.Length;
-        } while (rndIndex == CellSceneMgr.lastroadIndex);
+        } while (mRoads.Length > 1 && rndIndex == CellSceneMgr.lastroadIndex);
 
         CellSceneMgr.lastroadIndex = rndIndex;
         return mRoads[rndIndex];
@@ -105,7 +105,7 @@ public class RoadObj : MonoBehaviour
         {
             int rndnm = UnityEngine.Random.Range(10, 20);
             rndIndex = UnityEngine.Random.Range(0, 7 + rndnm) % mBossRoads.Length;
-        } while (rndIndex == CellSceneMgr.lastroadIndex);
+        } while (mBossRoads.Length > 1 && rndIndex == CellSceneMgr.lastroadIndex);
 
         CellSceneMgr.lastroadIndex = rndIndex;
         return mBossRoads[rndIndex];
