@@ -46,6 +46,16 @@ public class RolesTests
         Assert.Equal("shown", Show("PropMgr.rootObj"));
     }
 
+    [Fact]
+    public void ARoleWonForTrialShowsItsUsesLeft()
+    {
+        BootPastTutorial();
+        SPPrefs.SetInt("SantaClausUseTimes", 2); // the lottery's prize of two runs with Santa Claus
+        TestGame.Relaunch();
+        Click("MainMenu.InterIntoWj RankMgr.NextBtnMsg");
+        Assert.Equal("可使用2次", RolePetDataMgr.Instance.RoleLabelList[(int)RoleType.SantaClaus].text);
+    }
+
     [Theory]
     [InlineData("MainMenuButtonEventMgr.OpenRoleUI RoleUpgradePetDataMgr.RolePoliceDo", "GoldAndGemsHint.Root")]
     [InlineData("MainMenu.InterIntoWj RankMgr.NextBtnMsg RolePetDataMgr.RolePoliceDo", "SceneSelectNtf.Root")]

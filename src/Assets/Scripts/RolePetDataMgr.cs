@@ -699,7 +699,7 @@ public class RolePetDataMgr :MonoBehaviour{
 				} else {
 					RoleLabelList [i].text = "升级";
 				}
-			} else {
+			} else if (PlayerDataMgr.Instance.GetRoleUseTimes ((RoleType)i) <= 0) {
 				RoleLabelList [i].text = "激活";
 			}
 		}
