@@ -42,7 +42,7 @@ public class DeathRun : MonoBehaviour {
 		for (int i=0;i<typeL.Count;i++)
 		{
 			ToolsInshopType t=(ToolsInshopType)typeL[i];
-			if(t==ToolsInshopType.RWing ||t==ToolsInshopType.DWing)
+			if(t==ToolsInshopType.GWill ||t==ToolsInshopType.DWill)
 			{
 				isDwity_Gwiil=true;
 				this.typeL=t;
@@ -227,7 +227,7 @@ public class DeathRun : MonoBehaviour {
 	/// </summary>
 	IEnumerator CalcGwillDis()
 	{
-		if(typeL == ToolsInshopType.DWill)
+		if(typeL == ToolsInshopType.GWill)
 		{
 		}
 		else
