@@ -153,6 +153,10 @@ public class Revive : MonoBehaviour
     //复活玩家
     public void PlayerRevive()
     {
+        if (JieliDict.ContainsKey(SelectedId))
+        {
+            return;
+        }
         if (PlayerManager.Instance.CheckLock(SelectedId))
         {
             NtfMgr.Instance.ShowNtf("亲！还没解锁哦！", NtfSize.mid, 1, NtfLabelColorType.Yellow);
