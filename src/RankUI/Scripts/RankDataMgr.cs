@@ -329,7 +329,7 @@ public class RankDataMgr : MonoBehaviour
 					MailDataMgr.Instance.LeftNewsHintObj.SetActive (false);
 				}
 			} else {
-				MainMenu.Instance.MailHint.gameObject.SetActive (true);
+				MainMenu.Instance.MailHint.gameObject.SetActive (false);
 				MailDataMgr.Instance.RightNewsHintObj.SetActive (false);
 				MailDataMgr.Instance.LeftNewsHintObj.SetActive (false);
 			}
