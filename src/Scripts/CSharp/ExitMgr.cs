@@ -16,6 +16,8 @@ public class ExitMgr : MonoBehaviour
 	[SerializeField]
 	GameObject maskObj;
 
+	private GameState stateBeforeExitUI;
+
 
 	void Awake ()
 	{
@@ -59,6 +61,7 @@ public class ExitMgr : MonoBehaviour
 		ts.onFinished.Clear ();
 		ts.PlayForward ();
 		Time.timeScale = 0;
+		stateBeforeExitUI = GameManger._CurrentGameState;
 		GameManger._CurrentGameState = GameState.GamePause;
 
 	}
@@ -76,6 +79,8 @@ public class ExitMgr : MonoBehaviour
 	public void SureMethod ()
 	{   
 		PayMgr.Instance.StartPay (ProductNameType.PropBigGift);
+		Time.timeScale = 1;
+		GameManger._CurrentGameState = stateBeforeExitUI;
 		ts.duration = 0.2f;
 		ts.onFinished.Clear ();
 		ts.onFinished.Add (ed1);
