@@ -84,6 +84,7 @@ public class CardItem : MonoBehaviour {
         if (!IsRunALottery)
         {
 
+            int prevTempOpenChestIndex = tempOpenChestIndex;
             if (HaveOpenChestCount > tempOpenChestIndex)
             {
                 OpenChestIndex = HaveOpenChestCount;
@@ -124,6 +125,8 @@ public class CardItem : MonoBehaviour {
                  if (PlayerDataMgr.GemsNum < int.Parse(CardMove.Instance.LabUseJewelAcount.text))
                  {
                      LotteryMgr.Instance.OpenGoShoppingUI();
+                     HaveOpenChestCount--;
+                     tempOpenChestIndex = prevTempOpenChestIndex;
                      return;
                  }
                  if (PlayerDataMgr.Instance.IsFreeLottery)

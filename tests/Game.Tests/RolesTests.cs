@@ -223,6 +223,8 @@ public class RolesTests
         Click("CardItem.OnClick");
         Assert.Equal(0, PlayerDataMgr.GemsNum);
         Assert.Equal("shown", Show("LotteryMgr.secondTs"));
+        Click("CardItem.OnClick"); // a chest not opened leaves the next one's price
+        Assert.Equal("5", Show("CardMove.LabUseJewelAcount"));
     }
 
     [Fact]
