@@ -246,6 +246,7 @@ public class FastRun : MonoBehaviour {
 	private void ContinueAI(float dis){
 		enabled=true;
 		deltaDis=dis;
+		Startdis=PlayerDataMgr.SingleDistance-deltaDis;
 		BossMgr.Instance.hasMagicChange=false;
 		Debug.LogError("FR-----------------------E");
 	}
