@@ -105,7 +105,12 @@ public class AddFriendMgr : MonoBehaviour
             {
                 if (ResultData.ContainsKey(itemdata.AchieveMent))
                 {
-                    ResultData.Add(itemdata.AchieveMent + s, itemdata);
+                    int key = itemdata.AchieveMent + s;
+                    while (ResultData.ContainsKey(key))
+                    {
+                        key++;
+                    }
+                    ResultData.Add(key, itemdata);
                     s++;
                 }
                 else
