@@ -59,6 +59,10 @@ public class AdfMgr : MonoBehaviour
             { 
                 if(ResultData.ContainsKey(itemdata.AchieveMent))
                 {
+                    while (ResultData.ContainsKey(itemdata.AchieveMent + v))
+                    {
+                        v++;
+                    }
                     ResultData.Add(itemdata.AchieveMent+v,itemdata);
                     v++;
                 }
