@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class DeletFriend : MonoBehaviour
 {
@@ -11,6 +12,7 @@ public class DeletFriend : MonoBehaviour
     private EventDelegate Evt = new EventDelegate();
 
     private string mwillDeletId;
+    private List<GameObject> mSpawnedItems = new List<GameObject>();
     
     void Start()
     {
@@ -22,6 +24,11 @@ public class DeletFriend : MonoBehaviour
     {
         mwillDeletId = ID;
         int count = 0;
+        for (int i = 0; i < mSpawnedItems.Count; i++)
+        {
+            if (mSpawnedItems[i] != null) Destroy(mSpawnedItems[i]);
+        }
+        mSpawnedItems.Clear();
 
         if (int.Parse(data.Hero1Level) > 0)
         { 
@@ -31,6 +38,7 @@ public class DeletFriend : MonoBehaviour
             t.transform.localPosition = Vector3.zero;
             t.gameObject.SetActive(true);
             t.GetComponent<DeleteFriendItem>().InitItem(data.Hero1Level, 1); count++;
+            mSpawnedItems.Add(t);
         }
         if (int.Parse(data.Hero2Level) > 0)
         { 
@@ -40,6 +48,7 @@ public class DeletFriend : MonoBehaviour
             t.transform.localPosition = Vector3.zero;
             t.gameObject.SetActive(true);
             t.GetComponent<DeleteFriendItem>().InitItem(data.Hero2Level, 2); count++;
+            mSpawnedItems.Add(t);
         }
         if (int.Parse(data.Hero3Level) > 0)
         {
@@ -49,6 +58,7 @@ public class DeletFriend : MonoBehaviour
             t.transform.localPosition = Vector3.zero;
             t.gameObject.SetActive(true);
             t.GetComponent<DeleteFriendItem>().InitItem(data.Hero3Level, 3); count++;
+            mSpawnedItems.Add(t);
         }
         if (int.Parse(data.Hero4Level) > 0)
         {
@@ -58,6 +68,7 @@ public class DeletFriend : MonoBehaviour
             t.transform.localPosition = Vector3.zero;
             t.gameObject.SetActive(true);
             t.GetComponent<DeleteFriendItem>().InitItem(data.Hero4Level, 4); count++;
+            mSpawnedItems.Add(t);
         }
 
         if(count<3)
@@ -69,6 +80,7 @@ public class DeletFriend : MonoBehaviour
                 t.transform.localScale = new Vector3(1, 1, 1);
                 t.transform.localPosition = Vector3.zero;
                 t.gameObject.SetActive(true);
+                mSpawnedItems.Add(t);
                 count++;
             }
         }
