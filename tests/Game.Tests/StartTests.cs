@@ -29,6 +29,7 @@ public class StartTests
         Assert.Equal(1, PlayerDataMgr.Instance.IsFirstIn);
         Assert.Equal("shown", Show("UserCreateMgr.ts"));
         Assert.True(TestGame.StepUntil(() => !string.IsNullOrEmpty(PlayerDataMgr.Instance.UserId)));
+        Assert.NotEqual("网络连接失败，请检查网络是否连接!", Show("NetNtfMgr.mNtfText")); // the sign-in answered
     }
 
     [Fact]

@@ -61,6 +61,11 @@ public class NetWorkMgr : MonoBehaviour {
     {
         if (result.exception != null)
         {
+            if (PlayerDataMgr.Instance.IsDisplayNetException)
+            {
+                NetNtfMgr.Instance.StopWaitWithNtf("网络连接失败，请检查网络是否连接!");
+                PlayerDataMgr.Instance.IsDisplayNetException = false;
+            }
             return;
         }
         if (result.jsonData != null && result.jsonData.ContainsKey("status") && result.jsonData["status"].ToString() == "1")
@@ -70,6 +75,7 @@ public class NetWorkMgr : MonoBehaviour {
             PlayerDataMgr.Instance.IsFirstTimeLogin = info["isfirstlogin"].ToString();
             TalkingDataMgr.Instance.SetAccount();
             PlayerDataMgr.Instance.HasInit = "1";
+            CreateUser();
         }
      
         
@@ -81,11 +87,6 @@ public class NetWorkMgr : MonoBehaviour {
             Init();
             if (string.IsNullOrEmpty(PlayerDataMgr.Instance.UserId))
             {
-                if (PlayerDataMgr.Instance.IsDisplayNetException)
-                {
-                    NetNtfMgr.Instance.StopWaitWithNtf("网络连接失败，请检查网络是否连接!");
-                    PlayerDataMgr.Instance.IsDisplayNetException = false;
-                }
                 return;
             }
         }
