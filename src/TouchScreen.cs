@@ -301,6 +301,7 @@ public class TouchScreen : MonoBehaviour {
                         {
                             case DIRECTION_UP:
                                 HandJump();
+                                bLeftScreen = false;
                                 break;
                             case DIRECTION_DOWN:
                                 bLeftScreen = false;
