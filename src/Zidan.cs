@@ -5,6 +5,6 @@ public class Zidan : MonoBehaviour
 
 	void Update()
 	{
-		transform.Translate(transform.forward * Time.deltaTime * 500);
+		transform.Translate(transform.forward * Time.deltaTime * 500, Space.World);
 	}
 }
