@@ -98,11 +98,11 @@ public class UserCreateMgr : MonoBehaviour
     /// </summary>
     public void CreateUser()
     {
-        if (blockWordList.Contains(inputName.value.Trim()))
+        if (containsBlockWord(inputName.value.Trim()))
         {
             NetNtfMgr.Instance.ShowWaitWithNtf("姓名不能包含敏感词汇！");
         }
-        else if (!string.IsNullOrEmpty(inputName.value) && inputName.value.Length < 6)
+        else if (!string.IsNullOrEmpty(inputName.value.Trim()) && inputName.value.Trim().Length < 6)
         {
             string iconIndex = Random.Range(1, 11).ToString();
             string name = inputName.value.Trim().ToUpper();
@@ -115,7 +115,7 @@ public class UserCreateMgr : MonoBehaviour
             CloseUserCreateUI();
             PlayerDataMgr.Instance.HasCreateUser = "1";
         }
-        else if (!string.IsNullOrEmpty(inputName.value))
+        else if (!string.IsNullOrEmpty(inputName.value.Trim()))
         {
             NetNtfMgr.Instance.ShowWaitWithNtf("姓名长度不能大于5！");
         }
@@ -123,5 +123,16 @@ public class UserCreateMgr : MonoBehaviour
         {
             NetNtfMgr.Instance.ShowWaitWithNtf("请输入姓名...！");
         }
+    }
+
+    private bool containsBlockWord(string text)
+    {
+        foreach (object word in blockWordList)
+        {
+            string w = word as string;
+            if (!string.IsNullOrEmpty(w) && text.Contains(w))
+                return true;
+        }
+        return false;
     }
 }
