@@ -419,7 +419,7 @@ public class NPCActionTrigger : MonoBehaviour
         anim.CrossFadeQueued("BackLook", 0.2f);
         anim.CrossFadeQueued("BackRun", 0.2f);
 
-        yield return anim["BackRun"].length;
+        yield return new WaitForSeconds(anim["BackRun"].length);
         CanMove = true;
         anim.CrossFadeQueued("ForwardLook", 0.2f);
         anim.CrossFadeQueued("ForwardRun", 0.2f);
