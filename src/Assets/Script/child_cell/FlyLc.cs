@@ -196,8 +196,8 @@ public class FlyLc : MonoBehaviour {
 	void ContinueAI(float dis)
 	{
 		
-		this.enabled = true;
 		deltaDis = dis;
+		this.enabled = true;
 		BossMgr.Instance.hasMagicChange=false;
 	}
 }

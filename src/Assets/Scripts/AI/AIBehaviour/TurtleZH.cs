@@ -162,8 +162,8 @@ public class TurtleZH : MonoBehaviour {
 	
 	void ContinueAI(float dis)
 	{
-		enabled = true;
 		deltaDis = dis;
+		enabled = true;
 		BossMgr.Instance.hasMagicChange = false;
 	}
 }

@@ -165,8 +165,8 @@ public class Zhaohuan : MonoBehaviour {
 	
 	void ContinueAI(float dis)
 	{
-		enabled = true;
 		deltaDis = dis;
+		enabled = true;
 		BossMgr.Instance.hasMagicChange = false;
 	}
 }

@@ -167,8 +167,8 @@ public class PoliceVariation : MonoBehaviour {
 	
 	
 	private void ContinueAI(float dis){
-		this.enabled = true;	
 		deltaDis = dis;		
+		this.enabled = true;	
 		BossMgr.Instance.hasMagicChange = false;
 	}	
 }
