@@ -73,15 +73,20 @@ public class MenusTests
         Assert.Equal(4, PlayerDataMgr.PlayerHearts);
     }
 
-    [Fact]
-    public void WithoutHeartsTheHeartOfferOpensAndNoRunStarts()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void WithoutHeartsTheHeartOfferOpensAndNoRunStarts(bool challenge)
     {
         BootPastTutorial();
         PlayerDataMgr.PlayerHearts = 0;
-        ChooseStage();
+        PlayerDataMgr.GoldNum = 600;
+        if (challenge) { MainMenu.Instance.InterIntoTZ(); ChangleMgr.Instance.Next(); RolePetMgr.Instance.Next(); }
+        else ChooseStage();
         UnityEngine.Random.seed = 0; // the draw between the heart offer and the gift offer
         PropMgr.Instance.Next();
         Engine.Step(2f);
+        Assert.Equal(600, PlayerDataMgr.GoldNum); // the challenge's entry is paid only for a run
 
         Assert.True(PurchanseHeart.Instance.mPurchase.activeSelf && !PurchanseHeart.Instance.mHeartEnough.activeSelf);
         Assert.False(PlayerDataMgr.Instance.IsStartGame);
@@ -139,12 +144,14 @@ public class MenusTests
     }
 
     [Theory]
-    [InlineData(true, 20, "5", "300", "1_1_Star=1&1&1", 5, 0)]
-    [InlineData(true, 0, "0", "300", "1_1_Star=1&1&0", 0, 300)]
-    [InlineData(false, 20, "0", "0", null, 0, 0)]
-    public void TheStageResultCountsTheStarTasksAndItsRewardIsClaimed(bool reachedTheEnd, int infected, string gems, string coins, string stars, int gemsGained, int goldGained)
+    [InlineData(null, true, 20, "5", "300", "1_1_Star=1&1&1", 5, 0)]
+    [InlineData(null, true, 0, "0", "300", "1_1_Star=1&1&0", 0, 300)]
+    [InlineData(null, false, 20, "0", "0", null, 0, 0)]
+    [InlineData("1_1_Star=1&1&1", true, 0, "0", "0", "1_1_Star=1&1&1", 0, 0)] // a replay with fewer stars keeps the best
+    public void TheStageResultCountsTheStarTasksAndItsRewardIsClaimed(string kept, bool reachedTheEnd, int infected, string gems, string coins, string stars, int gemsGained, int goldGained)
     {
         BootPastTutorial();
+        if (kept != null) SPPrefs.SetString("1_1_State_Star", kept);
         StartStage();
         // the run's end, as the road's end and the run's counters leave it
         ChallengeTaskMgr.HasToTheEnd = reachedTheEnd;

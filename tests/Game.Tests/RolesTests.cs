@@ -46,6 +46,16 @@ public class RolesTests
         Assert.Equal("shown", Show("PropMgr.rootObj"));
     }
 
+    [Fact]
+    public void ARoleWonForTrialShowsItsUsesLeft()
+    {
+        BootPastTutorial();
+        SPPrefs.SetInt("SantaClausUseTimes", 2); // the lottery's prize of two runs with Santa Claus
+        TestGame.Relaunch();
+        Click("MainMenu.InterIntoWj RankMgr.NextBtnMsg");
+        Assert.Equal("可使用2次", RolePetDataMgr.Instance.RoleLabelList[(int)RoleType.SantaClaus].text);
+    }
+
     [Theory]
     [InlineData("MainMenuButtonEventMgr.OpenRoleUI RoleUpgradePetDataMgr.RolePoliceDo", "GoldAndGemsHint.Root")]
     [InlineData("MainMenu.InterIntoWj RankMgr.NextBtnMsg RolePetDataMgr.RolePoliceDo", "SceneSelectNtf.Root")]
@@ -213,6 +223,8 @@ public class RolesTests
         Click("CardItem.OnClick");
         Assert.Equal(0, PlayerDataMgr.GemsNum);
         Assert.Equal("shown", Show("LotteryMgr.secondTs"));
+        Click("CardItem.OnClick"); // a chest not opened leaves the next one's price
+        Assert.Equal("5", Show("CardMove.LabUseJewelAcount"));
     }
 
     [Fact]
