@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 27: the boss of each biome, met in turn on an endless run started from the menu.
+// The boss of each biome, met in turn on an endless run started from the menu.
 public class BossTests
 {
     // The boss's HP as the game keeps it ("Type.field"), -1 once it is gone.

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6, 7, 8, 17, 18: modes and the start of a run, maps and their unlocks, stages and their result, challenge mode, hearts.
+// Modes and the start of a run, maps and their unlocks, stages and their result, challenge mode, hearts.
 public class MenusTests
 {
     // A player past the tutorial on the main menu.

@@ -6,7 +6,7 @@ using Xunit;
 using static TestGame;
 using Object = UnityEngine.Object;
 
-// Jobs 9, 10, 11, 14, 15: roles and mounts, tools before a run, tool upgrades, the lottery, quests.
+// Roles and mounts, tools before a run, tool upgrades, the lottery, quests.
 public class RolesTests
 {
     // A player past the tutorial on the main menu.

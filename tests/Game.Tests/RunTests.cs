@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 23-29: the run, started from the menu as a player does (endless mode), driven with the host's commands.
+// The run, started from the menu as a player does (endless mode), driven with the host's commands.
 public class RunTests
 {
     // Skip the tutorial, then the endless mode's three steps: ranks, tools, start; the count-down ends after about 8 s.
@@ -230,7 +230,7 @@ public class RunTests
         Assert.True(AIMgr.Instance.MagnetAI.enabled);
         Assert.Equal(0, PlayerDataMgr.Instance.GetPurchasedPropNum(ToolsInshopType.MageNet));
         Assert.Equal(bought ? gems : gems - 8, PlayerDataMgr.GemsNum);
-        // job 29: the gems spent in the run reach TalkingData; Umeng was started with the game's key and channel
+        // the gems spent in the run reach TalkingData; Umeng was started with the game's key and channel
         Assert.Equal(bought ? events : events + 1, TalkingDataGA.Events.Count);
         if (!bought) Assert.Equal("VirtualCoinCharge:BuySlillFiveInGame:8", TalkingDataGA.Events.Last());
         Assert.Equal("Dangle", Umeng.Analytics.ChannelId);
@@ -248,8 +248,8 @@ public class RunTests
         Assert.True(condition(), GameManger._CurrentGameState + " infected " + PlayerDataMgr.SingleZombieNum + " energy " + UILT.Instance.EnergeZombieNum + " hp " + PlayerHPMgr.CurrHp);
     }
 
-    // job 26: the people infected fill the energy bar; full, it fires the role's skill: the plain zombie's is two gems
-    // (the bosses, job 27, are in BossTests)
+    // the people infected fill the energy bar; full, it fires the role's skill: the plain zombie's is two gems
+    // (the bosses are in BossTests)
     [Fact]
     public void TheFullEnergyBarFiresTheRoleSkill()
     {
@@ -332,7 +332,7 @@ public class RunTests
         Assert.Equal(0, Debug.ExceptionCount);
     }
 
-    // job 15: the obstacles of an Iceland stage (the map open, as an endless run that reached it leaves it), each met by the
+    // the obstacles of an Iceland stage (the map open, as an endless run that reached it leaves it), each met by the
     // player's own trigger, advance the regular quest "dodge 5 obstacles"; one that hits the player is taken off
     [Fact]
     public void ObstaclesThePlayerMeetsAdvanceTheDodgeQuest()

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Jobs 12, 13, 16: the shops, the paid offers through the phone's carrier billing, settings, pause and the back key.
+// The shops, the paid offers through the phone's carrier billing, settings, pause and the back key.
 public class ShopTests : IDisposable
 {
     public void Dispose() { Phone.SIM = "1,"; }
@@ -18,7 +18,7 @@ public class ShopTests : IDisposable
         Click("MainMenuButtonEventMgr.OpenGoldUI ShopMgr.GoldBuyOne");
         Assert.Equal("3750", Show("MainMenuButtonEventMgr.goldLab"));
         Assert.Equal("50", Show("MainMenuButtonEventMgr.jewelLab"));
-        // job 29: the analytics services keep what the game sends (Umeng: that the game became active)
+        // the analytics services keep what the game sends (Umeng: that the game became active)
         Assert.Equal("[VirtualCoinCharge:Buy2500Gold:50]", Show("TalkingDataGA.Events"));
         Assert.Equal("[ActiveGame]", Show("Umeng.Analytics.Events"));
 

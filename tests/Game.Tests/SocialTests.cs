@@ -9,7 +9,7 @@ using Xunit;
 using static TestGame;
 using Object = UnityEngine.Object;
 
-// Jobs 19-22: ranks, friends, hearts and mail, profile, against the game-server stand-in with a second player on it.
+// Ranks, friends, hearts and mail, profile, against the game-server stand-in with a second player on it.
 public class SocialTests : IDisposable
 {
     static readonly HttpClient http = new HttpClient();

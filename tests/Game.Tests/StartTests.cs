@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Jobs 1-5: the start reaches the main menu, the new user is created, the daily sign-in reward, the notice with
+// The start reaches the main menu, the new user is created, the daily sign-in reward, the notice with
 // its local cache, the tutorial and the upgrade tutorial.
 public class StartTests
 {
