@@ -98,11 +98,12 @@ public class UserCreateMgr : MonoBehaviour
     /// </summary>
     public void CreateUser()
     {
-        if (containsBlockWord(inputName.value.Trim()))
+        string typed = inputName.value.Trim();
+        if (containsBlockWord(typed))
         {
             NetNtfMgr.Instance.ShowWaitWithNtf("姓名不能包含敏感词汇！");
         }
-        else if (!string.IsNullOrEmpty(inputName.value.Trim()) && inputName.value.Trim().Length < 6)
+        else if (!string.IsNullOrEmpty(typed) && typed.Length < 6)
         {
             string iconIndex = Random.Range(1, 11).ToString();
             string name = inputName.value.Trim().ToUpper();
@@ -115,7 +116,7 @@ public class UserCreateMgr : MonoBehaviour
             CloseUserCreateUI();
             PlayerDataMgr.Instance.HasCreateUser = "1";
         }
-        else if (!string.IsNullOrEmpty(inputName.value.Trim()))
+        else if (!string.IsNullOrEmpty(typed))
         {
             NetNtfMgr.Instance.ShowWaitWithNtf("姓名长度不能大于5！");
         }
