@@ -24,6 +24,14 @@ public class MenusTests
         RolePetMgr.Instance.Next();
     }
 
+    // Challenge mode: its page, role, tools, each screen's next button.
+    static void ChooseChallenge()
+    {
+        MainMenu.Instance.InterIntoTZ();
+        ChangleMgr.Instance.Next();
+        RolePetMgr.Instance.Next();
+    }
+
     static void StartStage()
     {
         ChooseStage();
@@ -81,7 +89,7 @@ public class MenusTests
         BootPastTutorial();
         PlayerDataMgr.PlayerHearts = 0;
         PlayerDataMgr.GoldNum = 600;
-        if (challenge) { MainMenu.Instance.InterIntoTZ(); ChangleMgr.Instance.Next(); RolePetMgr.Instance.Next(); }
+        if (challenge) ChooseChallenge();
         else ChooseStage();
         UnityEngine.Random.seed = 0; // the draw between the heart offer and the gift offer
         PropMgr.Instance.Next();
@@ -180,9 +188,7 @@ public class MenusTests
     {
         BootPastTutorial();
         PlayerDataMgr.GoldNum = 600;
-        MainMenu.Instance.InterIntoTZ();
-        ChangleMgr.Instance.Next();
-        RolePetMgr.Instance.Next();
+        ChooseChallenge();
         PropMgr.Instance.Next();
         Assert.Equal(100, PlayerDataMgr.GoldNum);
 
