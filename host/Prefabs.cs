@@ -95,6 +95,7 @@ public static partial class GameHost
         new[] { typeof(MailScrollViewMgr) },
         new[] { typeof(FriendDataMgr) },
         new[] { typeof(FunctionMgr) },
+        new[] { typeof(RankMgr) }, // as soon as FunctionMgr's check of news has signed the new player up: its first rank list comes next
         new[] { typeof(BLLMove) },
         new[] { typeof(BossHpUI) },
         new[] { typeof(TLUI) },
@@ -143,7 +144,6 @@ public static partial class GameHost
         new[] { typeof(JudaHint) },
         new[] { typeof(BearCnt) },
         new[] { typeof(TimeCnt) },
-        new[] { typeof(RankMgr) },
         new[] { typeof(RoleInfoSubmit) },
         new[] { typeof(ChuangGuanOver) },
         new[] { typeof(Revive) },

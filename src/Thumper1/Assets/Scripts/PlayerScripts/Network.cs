@@ -53,10 +53,9 @@ public class Network : MonoBehaviour
     IEnumerator request(string url, Dictionary<string, string> form, Action<ApiResult> handler)
     {
         Task<string> task = post(url, form);
-        while (!task.IsCompleted)
-        {
-            yield return null;
-        }
+        yield return null;
+        // each reply is handled on the frame after its request, in the order sent, however fast the machine runs
+        ((IAsyncResult)task).AsyncWaitHandle.WaitOne();
         ApiResult result = new ApiResult();
         if (task.Status != TaskStatus.RanToCompletion)
         {
