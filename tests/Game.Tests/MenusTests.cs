@@ -111,6 +111,7 @@ public class MenusTests
         PlayerDataMgr.GemsNum = gems;
         MainMenu.Instance.InterIntoCG();
         MapSelect.Instance.ShowOutLine2();
+        Assert.Equal(1, PlayerManager.CurrentSceneId);
         Assert.True(MapSelect.Instance.UnlockMapNtf.activeSelf);
         MapSelect.Instance.UnlockCurrentSelected();
         MapSelect.Instance.EnterIntoMiniMap();

@@ -224,7 +224,7 @@ public class MapSelect : MonoBehaviour
 		SceneItemObj[2].transform.localScale=Vector3.one*0.8f;
 		SceneItemObj[3].transform.localScale=Vector3.one*0.8f;
 		CurrentSelectMapId=2;
-		PlayerManager.CurrentSceneId=2;
+		PlayerManager.CurrentSceneId=1;
 		CellSceneMgr.Instance.EnableCityScene();
 		FogAndSkyMgr.Instance.SetColor(SkyAndFogType.City);
 		MiniMapSelect.Instance.StartID=0;
@@ -246,7 +246,7 @@ public class MapSelect : MonoBehaviour
 		SceneItemObj[2].transform.localScale=Vector3.one*0.85f;
 		SceneItemObj[3].transform.localScale=Vector3.one*0.8f;
 		CurrentSelectMapId=3;
-		PlayerManager.CurrentSceneId=3;
+		PlayerManager.CurrentSceneId=2;
 		CellSceneMgr.Instance.EnableDesertScene();
 		FogAndSkyMgr.Instance.SetColor(SkyAndFogType.Desert);
 		MiniMapSelect.Instance.StartID=0;
@@ -268,7 +268,7 @@ public class MapSelect : MonoBehaviour
 		SceneItemObj[2].transform.localScale=Vector3.one*0.8f;
 		SceneItemObj[3].transform.localScale=Vector3.one*0.85f;
 		CurrentSelectMapId=4;
-		PlayerManager.CurrentSceneId=4;
+		PlayerManager.CurrentSceneId=3;
 		CellSceneMgr.Instance.EnableIcelandScene();
 		FogAndSkyMgr.Instance.SetColor(SkyAndFogType.Ice);
 		MiniMapSelect.Instance.StartID=0;

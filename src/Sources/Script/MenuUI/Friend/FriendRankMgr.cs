@@ -67,6 +67,16 @@ public class FriendRanMgr : MonoBehaviour
         }
 
         int item = 0;
+        foreach (KeyValuePair<int, FriendItemData> kvp in ResultData)
+        {
+            item++;
+            GameObject t = Instantiate(mFriendRankItemObj) as GameObject;
+            t.transform.parent = mFriendRankItemObj.transform.parent;
+            t.transform.localScale = new Vector3(1, 1, 1);
+            t.SetActive(true);
+            t.GetComponent<MyFriendItem>().InitItem(kvp.Value);
+            tempItem.Enqueue(t);
+        }
    
         if (ResultData.Count == 0)
         {
